@@ -1,0 +1,259 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Data.SqlClient;
+using System.Data.OleDb;
+using FreePlaySystem.Data;
+
+
+namespace FreePlaySystem.DAL
+{
+    internal class OnlineGame
+    {
+        public DataSet GetOnlineGameList(string conn)
+        {
+            SqlCommand comm = new SqlCommand();
+            DatabaseGateway dbConn = new DatabaseGateway(conn);
+            DataSet record = new DataSet();
+
+            try
+            {
+                comm.Connection = dbConn.OpenConnection();
+                comm.CommandType = CommandType.StoredProcedure;
+                comm.CommandText="spGetOnlineGameList";
+                comm.Parameters.Clear();
+
+                SqlDataAdapter adaptor = new SqlDataAdapter(comm);
+
+                adaptor.Fill(record, "OnlineGameList");
+                return record;
+            }
+            finally
+            {
+                comm.Connection.Close();
+            }
+        }
+
+        public int AddOnlineGame(string strDBConn, OnlineGameInfo objectToAdd)
+        {
+            SqlCommand comm = new SqlCommand();
+            DatabaseGateway dbConn = new DatabaseGateway(strDBConn);
+
+            try
+            {
+                comm.Connection = dbConn.OpenConnection();
+                comm.CommandType = CommandType.StoredProcedure;
+                comm.CommandText = "spAddOnlineGame";
+                comm.Parameters.Clear();
+
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varTitle", objectToAdd.OnlineGameTitle, 200));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varMetaTitle", objectToAdd.OnlineGameMetaTitle, 200));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varMetaDescription", objectToAdd.OnlineGameMetaDescription, 200));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varDescription", objectToAdd.OnlineGameDescription, 500));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@nvarCode", objectToAdd.OnlineGameCode, 1000));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@nvarJSLibrary", objectToAdd.OnlineGameJsLibarary, 1000));
+                comm.Parameters.Add(dbConn.CreateTextParameter("@txtPosterImage", objectToAdd.OnlineGamePosterImage));
+
+                int intReturnValue = Convert.ToInt32(comm.ExecuteScalar());
+                return intReturnValue;
+            }
+
+            finally
+            {
+                comm.Connection.Close();
+            }
+
+        }
+
+        internal void DeleteSelectedOnlineGame(string conn, string intOnlineGameID)
+        {
+            SqlCommand comm = new SqlCommand();
+            DatabaseGateway dbConn = new DatabaseGateway(conn);
+
+            try
+            {
+                comm.Connection = dbConn.OpenConnection();
+                comm.CommandType = CommandType.StoredProcedure;
+                comm.CommandText = "spDeleteSelectedOnlineGame";
+                comm.Parameters.Clear();
+
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varOnlineGameIDs", intOnlineGameID, 255));
+
+                comm.ExecuteNonQuery();
+            }
+            finally
+            {
+                comm.Connection.Close();
+            }
+        }
+
+        public OnlineGameInfo GetOnlineGameData(string conn, int intOnlineGameID)
+        {
+            SqlCommand comm = new SqlCommand();
+            DatabaseGateway dbConn = new DatabaseGateway(conn);
+
+            try
+            {
+                comm.Connection = dbConn.OpenConnection();
+                comm.CommandType = CommandType.StoredProcedure;
+                comm.CommandText = "spGetOnlineGameData";
+                comm.Parameters.Clear();
+                comm.Parameters.Add(dbConn.CreateIntegerParameter("@pkGameID", intOnlineGameID));
+
+                SqlDataReader dr = comm.ExecuteReader();
+
+                OnlineGameInfo oInfo = this.buildGameOnlineInfoRecord(dr);
+
+                return oInfo;
+
+            }
+            finally
+            {
+                comm.Connection.Close();
+
+            }
+        }
+
+        private OnlineGameInfo buildGameOnlineInfoRecord(SqlDataReader oReader)
+        {
+            OnlineGameInfo oInfo = new OnlineGameInfo();
+
+            if (oReader.HasRows)
+            {
+                oReader.Read();
+
+                oInfo.OnlineGameID = (oReader["pkGameID"] != null) ? (int)oReader["pkGameID"] : 0;
+                oInfo.OnlineGameTitle = (oReader["varTitle"] != null) ? (string)oReader["varTitle"] : string.Empty;
+                oInfo.OnlineGameMetaTitle = (oReader["varMetaTitle"] != null) ? (string)oReader["varMetaTitle"] : string.Empty;
+                oInfo.OnlineGameMetaDescription = (oReader["varMetaDescription"] != null) ? (string)oReader["varMetaDescription"] : string.Empty;
+                oInfo.OnlineGameDescription = (oReader["varDescription"] != null) ? (string)oReader["varDescription"] : string.Empty;
+                oInfo.OnlineGameCode = (oReader["nvarCode"] != null) ? (string)oReader["nvarCode"] : string.Empty;
+                oInfo.OnlineGameJsLibarary = (oReader["nvarJSLibrary"] != null) ? (string)oReader["nvarJSLibrary"] : string.Empty;
+                oInfo.OnlineGamePosterImage = (oReader["txtPosterImage"] != null) ? (string)oReader["txtPosterImage"] : string.Empty;
+                oInfo.OnlineGameViewsCounter = (oReader["intViewsCounter"] != null) ? (int)oReader["intViewsCounter"] : 0;
+            }
+
+            return oInfo;
+        }
+
+        public int UpdateOnlineGame(string strDBConn, OnlineGameInfo objectToAdd)
+        {
+            SqlCommand comm = new SqlCommand();
+            DatabaseGateway dbConn = new DatabaseGateway(strDBConn);
+
+            try
+            {
+                comm.Connection = dbConn.OpenConnection();
+                comm.CommandType = CommandType.StoredProcedure;
+                comm.CommandText = "spUpdateOnlineGame";
+                comm.Parameters.Clear();
+
+                comm.Parameters.Add(dbConn.CreateIntegerParameter("@pkGameID",objectToAdd.OnlineGameID));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varTitle", objectToAdd.OnlineGameTitle, 200));
+                comm.Parameters.Add(dbConn.CreateNvarCharParameter("@varMetaTitle", objectToAdd.OnlineGameMetaTitle));
+                comm.Parameters.Add(dbConn.CreateNvarCharParameter("@varMetaDescription", objectToAdd.OnlineGameMetaDescription));
+                comm.Parameters.Add(dbConn.CreateNvarCharParameter("@varDescription", objectToAdd.OnlineGameDescription));
+                comm.Parameters.Add(dbConn.CreateNvarCharParameter("@nvarCode", objectToAdd.OnlineGameCode));
+                comm.Parameters.Add(dbConn.CreateNvarCharParameter("@nvarJSLibrary", objectToAdd.OnlineGameJsLibarary));
+                comm.Parameters.Add(dbConn.CreateTextParameter("@txtPosterImage", objectToAdd.OnlineGamePosterImage));
+
+                int intReturnValue = Convert.ToInt32(comm.ExecuteNonQuery());
+                return intReturnValue;
+            }
+
+            finally
+            {
+                comm.Connection.Close();
+            }
+
+        }
+
+        public DataSet GetOnlineGamePreviewList(string strDBConn, string strQuery)
+        {
+            SqlCommand comm = new SqlCommand();
+            DatabaseGateway dbConn = new DatabaseGateway(strDBConn);
+            DataSet record = new DataSet();
+
+            try
+            {
+                comm.Connection = dbConn.OpenConnection();
+                comm.CommandType = CommandType.StoredProcedure;
+                comm.CommandText = "spGetAllOnlineGames";
+                comm.Parameters.Clear();
+
+                SqlDataAdapter adaptor = new SqlDataAdapter(comm);
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varQUERY", strQuery, 150));
+
+                adaptor.Fill(record, "OnlineGamePreviewList");
+                return record;
+            }
+
+            finally
+            {
+                comm.Connection.Close();
+            }
+
+        }
+
+        public DataSet GetOnlineGameSearchResult(string strDBConn, string strSearchCriteria, string strType)
+        {
+            SqlCommand comm = new SqlCommand();
+            DatabaseGateway dbConn = new DatabaseGateway(strDBConn);
+            DataSet record = new DataSet();
+
+            try
+            {
+                comm.Connection = dbConn.OpenConnection();
+                comm.CommandType = CommandType.StoredProcedure;
+                comm.CommandText = "spOnlineGameSearch";
+                comm.Parameters.Clear();
+
+                SqlDataAdapter adaptor = new SqlDataAdapter(comm);
+                if (strSearchCriteria != string.Empty || strSearchCriteria != null)
+                {
+                    comm.Parameters.Add(dbConn.CreateStringParameter("@varSearchCriteria", strSearchCriteria, 150));
+                }
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varTYPE", strType, 150));
+
+                adaptor.Fill(record, "OnlineGamePreviewList");
+                return record;
+            }
+
+            finally
+            {
+                comm.Connection.Close();
+            }
+
+        }
+
+        public int UpdateOnlineGameViewCounter(string strDBConn, int intGameID)
+        {
+            SqlCommand comm = new SqlCommand();
+            DatabaseGateway dbConn = new DatabaseGateway(strDBConn);
+
+            try
+            {
+                comm.Connection = dbConn.OpenConnection();
+                comm.CommandType = CommandType.StoredProcedure;
+                comm.CommandText = "spUpdateOnlineGameViewsCounter";
+                comm.Parameters.Clear();
+
+                comm.Parameters.Add(dbConn.CreateIntegerParameter("@pkGameID", intGameID));
+
+                int intReturnValue = Convert.ToInt32(comm.ExecuteScalar());
+                return intReturnValue;
+            }
+
+            finally
+            {
+                comm.Connection.Close();
+            }
+
+        }
+    }
+}
