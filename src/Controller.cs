@@ -314,6 +314,12 @@ namespace FreePlaySystem
             return oDAL.UpdateDramaChannel(strDBConn, objToAdd);
         }
 
+        public DramaChannelInfo GetDramaChannelData(string strDBConn, int intDramaChannelID)
+        {
+            Dramas oDAL = new Dramas();
+            return oDAL.GetDramaChannelData(strDBConn, intDramaChannelID);
+        }
+
         public DataSet GetChannelList(string strDBConn)
         {
             Dramas oDAL = new Dramas();

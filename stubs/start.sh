@@ -5,7 +5,7 @@
 # hands each stored-procedure call to MariaDB) on 127.0.0.1:1433. A second run restarts the stand-in.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-RUN_DIR="${BACKEND_RUN_DIR:-/tmp/backend-standin}"
+RUN_DIR=/tmp/backend-standin
 mkdir -p "$RUN_DIR"
 
 if ! command -v mariadbd >/dev/null 2>&1; then
@@ -17,7 +17,6 @@ if ! mariadb-admin ping --silent >/dev/null 2>&1; then
   mkdir -p /run/mysqld
   chown mysql:mysql /run/mysqld
   nohup mysqld_safe >"$RUN_DIR/mariadb.log" 2>&1 &
-  touch "$RUN_DIR/mariadb.started"
   for _ in $(seq 60); do
     mariadb-admin ping --silent >/dev/null 2>&1 && break
     sleep 1
@@ -42,6 +41,7 @@ dotnet build stubs/SqlServer -c Release -o "$RUN_DIR/bin" --nologo -v quiet
 nohup dotnet "$RUN_DIR/bin/SqlServer.dll" >"$RUN_DIR/standin.log" 2>&1 &
 echo $! >"$RUN_DIR/standin.pid"
 for _ in $(seq 60); do
+  kill -0 "$(cat "$RUN_DIR/standin.pid")" 2>/dev/null || break
   if (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
     echo "SQL Server stand-in ready on 127.0.0.1:1433 (log: $RUN_DIR/standin.log)"
     exit 0

@@ -89,9 +89,10 @@ namespace FreePlaySystem.DAL
             {
                 cmdCommand.Connection = dbDataAccess.OpenConnection();
                 cmdCommand.CommandType = CommandType.StoredProcedure;
-                cmdCommand.CommandText = "spGetUpComingList";
+                cmdCommand.CommandText = "spGetUpComingData";
 
                 cmdCommand.Parameters.Clear();
+                cmdCommand.Parameters.Add(dbDataAccess.CreateIntegerParameter("@pkUpComingID", upComingID));
 
                 SqlDataReader myReader = cmdCommand.ExecuteReader();
                 return BuildInfoRecord(myReader);

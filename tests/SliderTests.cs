@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using FreePlaySystem;
+using FreePlaySystem.Data;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    public class SliderTests
+    {
+        private readonly Controller _objController = new Controller();
+
+        [Fact]
+        public void SliderEntries_AreAddedListedReadUpdatedAndDeleted()
+        {
+            UpcomingInfo objSlide = new UpcomingInfo();
+            objSlide.CategoryName = "First slide";
+            objSlide.ImagePath = "slide1.jpg";
+            int intFirstID = _objController.AddSliderMain(TestDb.strDBConn, objSlide);
+            int intSecondID = _objController.AddSliderMain(TestDb.strDBConn, new UpcomingInfo { CategoryName = "Second slide", ImagePath = "slide2.jpg" });
+            Assert.True(intSecondID > intFirstID && intFirstID > 0);
+
+            List<int> lstIDs = GetIDs(_objController.GetSliderMainList(TestDb.strDBConn));
+            Assert.Contains(intFirstID, lstIDs);
+            Assert.Contains(intSecondID, lstIDs);
+            DataRow[] arrImages = _objController.GetSliderMainImages(TestDb.strDBConn).Tables[0].Rows.Cast<DataRow>().ToArray();
+            Assert.Contains(arrImages, r => (string)r["varName"] == "First slide" && (string)r["txtImage"] == "slide1.jpg");
+            Assert.Contains(arrImages, r => (string)r["varName"] == "Second slide" && (string)r["txtImage"] == "slide2.jpg");
+
+            UpcomingInfo objStored = _objController.GetSliderMainData(TestDb.strDBConn, intFirstID);
+            Assert.Equal(intFirstID, objStored.UpComingID);
+            Assert.Equal("First slide", objStored.CategoryName);
+            Assert.Equal("slide1.jpg", objStored.ImagePath);
+
+            objSlide.UpComingID = intFirstID;
+            objSlide.CategoryName = "First slide, renamed";
+            objSlide.ImagePath = "slide1b.jpg";
+            _objController.UpdateSliderMain(TestDb.strDBConn, objSlide);
+            objStored = _objController.GetSliderMainData(TestDb.strDBConn, intFirstID);
+            Assert.Equal("First slide, renamed", objStored.CategoryName);
+            Assert.Equal("slide1b.jpg", objStored.ImagePath);
+
+            List<int> lstTop = GetIDs(_objController.GetSliderPreview(TestDb.strDBConn, "TOP"));
+            Assert.True(lstTop.Count <= 10);
+            Assert.Equal(new[] { intSecondID, intFirstID }, lstTop.Take(2));
+
+            _objController.DeleteSelectedSlider(TestDb.strDBConn, intFirstID + "," + intSecondID);
+            lstIDs = GetIDs(_objController.GetSliderMainList(TestDb.strDBConn));
+            Assert.DoesNotContain(intFirstID, lstIDs);
+            Assert.DoesNotContain(intSecondID, lstIDs);
+            Assert.Equal(0, _objController.GetSliderMainData(TestDb.strDBConn, intFirstID).UpComingID);
+        }
+
+        [Fact]
+        public void GetSliderPreview_GivesTheTenNewestForTopAndAllForAnyOtherOrNoQuery()
+        {
+            List<int> lstAdded = new List<int>();
+            for (int intIndex = 0; intIndex < 11; intIndex++)
+            {
+                lstAdded.Add(_objController.AddSliderMain(TestDb.strDBConn, new UpcomingInfo { CategoryName = "Slide " + intIndex, ImagePath = "slide.jpg" }));
+            }
+            lstAdded.Reverse();
+
+            Assert.Equal(lstAdded.Take(10), GetIDs(_objController.GetSliderPreview(TestDb.strDBConn, "TOP")));
+            foreach (string strQuery in new[] { "ALL", null })
+            {
+                List<int> lstAll = GetIDs(_objController.GetSliderPreview(TestDb.strDBConn, strQuery));
+                Assert.Equal(lstAdded, lstAll.Take(11));
+                Assert.Equal(lstAll.OrderByDescending(i => i), lstAll);
+            }
+
+            _objController.DeleteSelectedSlider(TestDb.strDBConn, string.Join(",", lstAdded));
+        }
+
+        private static List<int> GetIDs(DataSet dsList)
+        {
+            return dsList.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r["pkID"]).ToList();
+        }
+    }
+}
