@@ -13,11 +13,6 @@ namespace BackEnd.Tests
     {
         private readonly Controller _objController = new Controller();
 
-        private static List<int> GetIDs(DataSet dstList, string strColumn)
-        {
-            return dstList.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r[strColumn]).ToList();
-        }
-
         private int AddChannel(string strName)
         {
             DramaChannelInfo objChannel = new DramaChannelInfo();
@@ -40,8 +35,8 @@ namespace BackEnd.Tests
         {
             int intChannelID = AddChannel("Channel é");
             int intOtherID = AddChannel("Other channel");
-            Assert.Subset(GetIDs(_objController.GetChannelList(TestDb.strDBConn), "pkDramaChannelID").ToHashSet(), new HashSet<int> { intChannelID, intOtherID });
-            Assert.Subset(GetIDs(_objController.GetDramaChannelList(TestDb.strDBConn), "pkDramaChannelID").ToHashSet(), new HashSet<int> { intChannelID, intOtherID });
+            Assert.Subset(TestDb.IDs(_objController.GetChannelList(TestDb.strDBConn), "pkDramaChannelID").ToHashSet(), new HashSet<int> { intChannelID, intOtherID });
+            Assert.Subset(TestDb.IDs(_objController.GetDramaChannelList(TestDb.strDBConn), "pkDramaChannelID").ToHashSet(), new HashSet<int> { intChannelID, intOtherID });
 
             DramaChannelInfo objChannel = _objController.GetDramaChannelData(TestDb.strDBConn, intChannelID);
             Assert.Equal(intChannelID, objChannel.DramaChannelID);
@@ -157,16 +152,16 @@ namespace BackEnd.Tests
             List<int> lstAll = new List<int>(lstIDs) { intOtherID };
             lstAll.Reverse();
 
-            Assert.Equal(lstAll, GetIDs(_objController.GetAllTopDramas(TestDb.strDBConn, "ALL", strKey), "pkDramaID"));
-            Assert.Equal(lstAll.Take(10), GetIDs(_objController.GetAllTopDramas(TestDb.strDBConn, "TOP", strKey), "pkDramaID"));
-            List<int> lstTop = GetIDs(_objController.GetAllTopDramas(TestDb.strDBConn, "TOP", null), "pkDramaID");
-            Assert.Equal(10, lstTop.Count);
+            Assert.Equal(lstAll, TestDb.IDs(_objController.GetAllTopDramas(TestDb.strDBConn, "ALL", strKey), "pkDramaID"));
+            Assert.Equal(lstAll.Take(10), TestDb.IDs(_objController.GetAllTopDramas(TestDb.strDBConn, "TOP", strKey), "pkDramaID"));
+            int[] lstTop = TestDb.IDs(_objController.GetAllTopDramas(TestDb.strDBConn, "TOP", null), "pkDramaID");
+            Assert.Equal(10, lstTop.Length);
 
-            Assert.Equal(lstAll.Skip(1), GetIDs(_objController.GetDramaChannel(TestDb.strDBConn, "ALL", intChannelID), "pkDramaID"));
-            Assert.Equal(lstAll.Skip(1).Take(10), GetIDs(_objController.GetDramaChannel(TestDb.strDBConn, "TOP", intChannelID), "pkDramaID"));
+            Assert.Equal(lstAll.Skip(1), TestDb.IDs(_objController.GetDramaChannel(TestDb.strDBConn, "ALL", intChannelID), "pkDramaID"));
+            Assert.Equal(lstAll.Skip(1).Take(10), TestDb.IDs(_objController.GetDramaChannel(TestDb.strDBConn, "TOP", intChannelID), "pkDramaID"));
 
-            Assert.Equal(new[] { lstIDs[6] }, GetIDs(_objController.GetAllSearchDramas(TestDb.strDBConn, "ALL", strKey + "-07", intChannelID), "pkDramaID"));
-            Assert.Empty(GetIDs(_objController.GetAllSearchDramas(TestDb.strDBConn, "ALL", strKey + "-other", intChannelID), "pkDramaID"));
+            Assert.Equal(new[] { lstIDs[6] }, TestDb.IDs(_objController.GetAllSearchDramas(TestDb.strDBConn, "ALL", strKey + "-07", intChannelID), "pkDramaID"));
+            Assert.Empty(TestDb.IDs(_objController.GetAllSearchDramas(TestDb.strDBConn, "ALL", strKey + "-other", intChannelID), "pkDramaID"));
         }
     }
 }

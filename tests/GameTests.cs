@@ -13,11 +13,6 @@ namespace BackEnd.Tests
     {
         private readonly Controller _objController = new Controller();
 
-        private static int[] GetIDs(DataSet objSet)
-        {
-            return objSet.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r["pkGameID"]).ToArray();
-        }
-
         private static void AssertSameFields(object objSent, object objStored)
         {
             foreach (PropertyInfo objProperty in objSent.GetType().GetProperties().Where(p => p.Name != "ReleaseDate"))
@@ -53,7 +48,7 @@ namespace BackEnd.Tests
             int intGameID = _objController.AddGame(TestDb.strDBConn, objGame);
             int intOtherID = _objController.AddGame(TestDb.strDBConn, new GameInfo { ReleaseDate = "2024-01-01" });
             Assert.True(intOtherID > intGameID && intGameID > 0);
-            Assert.Empty(new[] { intGameID, intOtherID }.Except(GetIDs(_objController.GetGameList(TestDb.strDBConn))));
+            Assert.Empty(new[] { intGameID, intOtherID }.Except(TestDb.IDs(_objController.GetGameList(TestDb.strDBConn), "pkGameID")));
 
             objGame.GameID = intGameID;
             GameInfo objStored = _objController.GetGameData(TestDb.strDBConn, intGameID);
@@ -108,15 +103,15 @@ namespace BackEnd.Tests
             };
             foreach (Func<string, DataSet> objList in objLists)
             {
-                Assert.Equal(intNewestTen, GetIDs(objList("TOP")));
-                int[] intAll = GetIDs(objList("ALL"));
+                Assert.Equal(intNewestTen, TestDb.IDs(objList("TOP"), "pkGameID"));
+                int[] intAll = TestDb.IDs(objList("ALL"), "pkGameID");
                 Assert.Equal(intAll.OrderByDescending(i => i), intAll);
                 Assert.Empty(intIDs.Except(intAll));
             }
 
-            Assert.Equal(new[] { intIDs[3] }, GetIDs(_objController.GetGameSearchResult(TestDb.strDBConn, strToken + " #03", "ALL")));
-            Assert.Equal(intNewestTen, GetIDs(_objController.GetGameSearchResult(TestDb.strDBConn, strToken, "TOP")));
-            Assert.Empty(intIDs.Except(GetIDs(_objController.GetGameSearchResult(TestDb.strDBConn, string.Empty, "ALL"))));
+            Assert.Equal(new[] { intIDs[3] }, TestDb.IDs(_objController.GetGameSearchResult(TestDb.strDBConn, strToken + " #03", "ALL"), "pkGameID"));
+            Assert.Equal(intNewestTen, TestDb.IDs(_objController.GetGameSearchResult(TestDb.strDBConn, strToken, "TOP"), "pkGameID"));
+            Assert.Empty(intIDs.Except(TestDb.IDs(_objController.GetGameSearchResult(TestDb.strDBConn, string.Empty, "ALL"), "pkGameID")));
             _objController.DeleteSelectedGames(TestDb.strDBConn, string.Join(",", intIDs));
         }
 
@@ -140,7 +135,7 @@ namespace BackEnd.Tests
             int intGameID = _objController.AddOnlineGame(TestDb.strDBConn, objGame);
             int intOtherID = _objController.AddOnlineGame(TestDb.strDBConn, new OnlineGameInfo());
             Assert.True(intOtherID > intGameID && intGameID > 0);
-            Assert.Empty(new[] { intGameID, intOtherID }.Except(GetIDs(_objController.GetOnlineGameList(TestDb.strDBConn))));
+            Assert.Empty(new[] { intGameID, intOtherID }.Except(TestDb.IDs(_objController.GetOnlineGameList(TestDb.strDBConn), "pkGameID")));
 
             objGame.OnlineGameID = intGameID;
             AssertSameFields(objGame, _objController.GetOnlineGameData(TestDb.strDBConn, intGameID));
@@ -166,10 +161,10 @@ namespace BackEnd.Tests
             Assert.Equal(2, _objController.UpdateOnlineGameViewCounter(TestDb.strDBConn, intIDs[0]));
             Assert.Equal(2, _objController.GetOnlineGameData(TestDb.strDBConn, intIDs[0]).OnlineGameViewsCounter);
 
-            Assert.Equal(intIDs.Reverse().Take(10), GetIDs(_objController.GetOnlineGamePreviewList(TestDb.strDBConn, "TOP")));
-            Assert.Empty(intIDs.Except(GetIDs(_objController.GetOnlineGamePreviewList(TestDb.strDBConn, "ALL"))));
+            Assert.Equal(intIDs.Reverse().Take(10), TestDb.IDs(_objController.GetOnlineGamePreviewList(TestDb.strDBConn, "TOP"), "pkGameID"));
+            Assert.Empty(intIDs.Except(TestDb.IDs(_objController.GetOnlineGamePreviewList(TestDb.strDBConn, "ALL"), "pkGameID")));
 
-            Assert.Equal(new[] { intIDs[7] }, GetIDs(_objController.GetOnlineGameSearchResult(TestDb.strDBConn, strToken + " #07", "ALL")));
+            Assert.Equal(new[] { intIDs[7] }, TestDb.IDs(_objController.GetOnlineGameSearchResult(TestDb.strDBConn, strToken + " #07", "ALL"), "pkGameID"));
             _objController.DeleteSelectedOnlineGame(TestDb.strDBConn, string.Join(",", intIDs));
         }
 

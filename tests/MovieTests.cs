@@ -31,11 +31,6 @@ namespace BackEnd.Tests
             return objMovie;
         }
 
-        private static int[] IDs(DataSet objList, string strTable)
-        {
-            return objList.Tables[strTable].Rows.Cast<DataRow>().Select(r => (int)r["pkMovieID"]).ToArray();
-        }
-
         [Fact]
         public void Movies_AreAddedListedReadUpdatedAndDeleted()
         {
@@ -43,7 +38,7 @@ namespace BackEnd.Tests
             int intMovieID = _objController.AddMovies(TestDb.strDBConn, objMovie);
             int intOtherID = _objController.AddMovies(TestDb.strDBConn, NewMovie("other"));
             Assert.True(intOtherID > intMovieID && intMovieID > 0);
-            int[] intListed = IDs(_objController.GetMoviesList(TestDb.strDBConn), "MoviesList");
+            int[] intListed = TestDb.IDs(_objController.GetMoviesList(TestDb.strDBConn), "pkMovieID");
             Assert.Contains(intMovieID, intListed);
             Assert.Contains(intOtherID, intListed);
 
@@ -85,12 +80,12 @@ namespace BackEnd.Tests
             int intOtherID = _objController.AddMovies(TestDb.strDBConn, objOther);
             int[] intNewestFirst = lstIDs.AsEnumerable().Reverse().ToArray();
 
-            Assert.Equal(intNewestFirst, IDs(_objController.GetAllMovies(TestDb.strDBConn, strCategory, "ALL"), "AllMovies"));
-            Assert.Equal(intNewestFirst.Take(10), IDs(_objController.GetAllMovies(TestDb.strDBConn, strCategory, "TOP"), "AllMovies"));
+            Assert.Equal(intNewestFirst, TestDb.IDs(_objController.GetAllMovies(TestDb.strDBConn, strCategory, "ALL"), "pkMovieID"));
+            Assert.Equal(intNewestFirst.Take(10), TestDb.IDs(_objController.GetAllMovies(TestDb.strDBConn, strCategory, "TOP"), "pkMovieID"));
 
             // Search keeps the category; with no category it searches them all.
-            Assert.Equal(new[] { lstIDs[0] }, IDs(_objController.GetSearchMovieList(TestDb.strDBConn, strCategory, "ALL", "et Harbour " + strTag), "SearchMovies"));
-            Assert.Equal(new[] { intOtherID }.Concat(intNewestFirst), IDs(_objController.GetSearchMovieList(TestDb.strDBConn, null, "ALL", strTag), "SearchMovies"));
+            Assert.Equal(new[] { lstIDs[0] }, TestDb.IDs(_objController.GetSearchMovieList(TestDb.strDBConn, strCategory, "ALL", "et Harbour " + strTag), "pkMovieID"));
+            Assert.Equal(new[] { intOtherID }.Concat(intNewestFirst), TestDb.IDs(_objController.GetSearchMovieList(TestDb.strDBConn, null, "ALL", strTag), "pkMovieID"));
 
             _objController.DeleteSelectedMovies(TestDb.strDBConn, string.Join(",", lstIDs) + "," + intOtherID);
         }

@@ -22,7 +22,7 @@ namespace BackEnd.Tests
             int intSecondID = _objController.AddSliderMain(TestDb.strDBConn, new UpcomingInfo { CategoryName = "Second slide", ImagePath = "slide2.jpg" });
             Assert.True(intSecondID > intFirstID && intFirstID > 0);
 
-            List<int> lstIDs = GetIDs(_objController.GetSliderMainList(TestDb.strDBConn));
+            int[] lstIDs = TestDb.IDs(_objController.GetSliderMainList(TestDb.strDBConn), "pkID");
             Assert.Contains(intFirstID, lstIDs);
             Assert.Contains(intSecondID, lstIDs);
             DataRow[] arrImages = _objController.GetSliderMainImages(TestDb.strDBConn).Tables[0].Rows.Cast<DataRow>().ToArray();
@@ -42,12 +42,12 @@ namespace BackEnd.Tests
             Assert.Equal("First slide, renamed", objStored.CategoryName);
             Assert.Equal("slide1b.jpg", objStored.ImagePath);
 
-            List<int> lstTop = GetIDs(_objController.GetSliderPreview(TestDb.strDBConn, "TOP"));
-            Assert.True(lstTop.Count <= 10);
+            int[] lstTop = TestDb.IDs(_objController.GetSliderPreview(TestDb.strDBConn, "TOP"), "pkID");
+            Assert.True(lstTop.Length <= 10);
             Assert.Equal(new[] { intSecondID, intFirstID }, lstTop.Take(2));
 
             _objController.DeleteSelectedSlider(TestDb.strDBConn, intFirstID + "," + intSecondID);
-            lstIDs = GetIDs(_objController.GetSliderMainList(TestDb.strDBConn));
+            lstIDs = TestDb.IDs(_objController.GetSliderMainList(TestDb.strDBConn), "pkID");
             Assert.DoesNotContain(intFirstID, lstIDs);
             Assert.DoesNotContain(intSecondID, lstIDs);
             Assert.Equal(0, _objController.GetSliderMainData(TestDb.strDBConn, intFirstID).UpComingID);
@@ -63,20 +63,15 @@ namespace BackEnd.Tests
             }
             lstAdded.Reverse();
 
-            Assert.Equal(lstAdded.Take(10), GetIDs(_objController.GetSliderPreview(TestDb.strDBConn, "TOP")));
+            Assert.Equal(lstAdded.Take(10), TestDb.IDs(_objController.GetSliderPreview(TestDb.strDBConn, "TOP"), "pkID"));
             foreach (string strQuery in new[] { "ALL", null })
             {
-                List<int> lstAll = GetIDs(_objController.GetSliderPreview(TestDb.strDBConn, strQuery));
+                int[] lstAll = TestDb.IDs(_objController.GetSliderPreview(TestDb.strDBConn, strQuery), "pkID");
                 Assert.Equal(lstAdded, lstAll.Take(11));
                 Assert.Equal(lstAll.OrderByDescending(i => i), lstAll);
             }
 
             _objController.DeleteSelectedSlider(TestDb.strDBConn, string.Join(",", lstAdded));
-        }
-
-        private static List<int> GetIDs(DataSet dsList)
-        {
-            return dsList.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r["pkID"]).ToList();
         }
     }
 }

@@ -37,11 +37,6 @@ namespace BackEnd.Tests
             return Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
-        private static int[] IDs(DataSet objList, string strTable, string strColumn)
-        {
-            return objList.Tables[strTable].Rows.Cast<DataRow>().Select(r => (int)r[strColumn]).ToArray();
-        }
-
         private void AssertStoredPost(SongPostInfo objPost, int intPostID, int intAlbumID)
         {
             SongPostInfo objStored = _objController.GetSongPostData(TestDb.strDBConn, intPostID);
@@ -61,7 +56,7 @@ namespace BackEnd.Tests
             int intSongID = _objController.AddSongs(TestDb.strDBConn, objSong);
             int intOtherID = _objController.AddSongs(TestDb.strDBConn, objOther);
             Assert.True(intOtherID > intSongID && intSongID > 0);
-            int[] intListed = IDs(_objController.GetSongsList(TestDb.strDBConn), "SongsList", "pkSongID");
+            int[] intListed = TestDb.IDs(_objController.GetSongsList(TestDb.strDBConn), "pkSongID");
             Assert.Contains(intSongID, intListed);
             Assert.Contains(intOtherID, intListed);
             DataRow[] objAlbums = _objController.GetAlbumList(TestDb.strDBConn).Tables["AlbumList"].Rows.Cast<DataRow>().ToArray();
@@ -106,12 +101,12 @@ namespace BackEnd.Tests
             int intOtherID = _objController.AddSongs(TestDb.strDBConn, objOther);
             int[] intNewestFirst = lstIDs.AsEnumerable().Reverse().ToArray();
 
-            Assert.Equal(intNewestFirst, IDs(_objController.GetAllSongsType(TestDb.strDBConn, strCategory, "ALL"), "AllSongs", "pkSongID"));
-            Assert.Equal(intNewestFirst.Take(10), IDs(_objController.GetAllSongsType(TestDb.strDBConn, strCategory, "TOP"), "AllSongs", "pkSongID"));
+            Assert.Equal(intNewestFirst, TestDb.IDs(_objController.GetAllSongsType(TestDb.strDBConn, strCategory, "ALL"), "pkSongID"));
+            Assert.Equal(intNewestFirst.Take(10), TestDb.IDs(_objController.GetAllSongsType(TestDb.strDBConn, strCategory, "TOP"), "pkSongID"));
 
             // The search text is found in the title or in the album name.
-            Assert.Equal(new[] { lstIDs[0] }, IDs(_objController.GetAllSongsTypeSearch(TestDb.strDBConn, strCategory, "ALL", "ue River " + strTag), "AllSongs", "pkSongID"));
-            Assert.Equal(new[] { lstIDs[1] }, IDs(_objController.GetAllSongsTypeSearch(TestDb.strDBConn, strCategory, "ALL", "ght Roads " + strTag), "AllSongs", "pkSongID"));
+            Assert.Equal(new[] { lstIDs[0] }, TestDb.IDs(_objController.GetAllSongsTypeSearch(TestDb.strDBConn, strCategory, "ALL", "ue River " + strTag), "pkSongID"));
+            Assert.Equal(new[] { lstIDs[1] }, TestDb.IDs(_objController.GetAllSongsTypeSearch(TestDb.strDBConn, strCategory, "ALL", "ght Roads " + strTag), "pkSongID"));
 
             _objController.DeleteSelectedSongs(TestDb.strDBConn, string.Join(",", lstIDs) + "," + intOtherID);
         }
@@ -131,7 +126,7 @@ namespace BackEnd.Tests
             objPost.SongsOnlinePlayLink120 = "http://example.org/120/one.mp3";
             int intPostID = _objController.AddSongPost(TestDb.strDBConn, objPost);
             Assert.True(intPostID > 0);
-            Assert.Equal(new[] { intPostID }, IDs(_objController.GetSongsPostList(TestDb.strDBConn, intAlbumID), "SongsList", "pkSID"));
+            Assert.Equal(new[] { intPostID }, TestDb.IDs(_objController.GetSongsPostList(TestDb.strDBConn, intAlbumID), "pkSID"));
 
             AssertStoredPost(objPost, intPostID, intAlbumID);
 
@@ -142,7 +137,7 @@ namespace BackEnd.Tests
             objPost.SongsOnlinePlayLink120 = "http://example.org/120/two.mp3";
             _objController.UpdateSongPost(TestDb.strDBConn, objPost);
             AssertStoredPost(objPost, intPostID, intOtherAlbumID);
-            Assert.Empty(IDs(_objController.GetSongsPostList(TestDb.strDBConn, intAlbumID), "SongsList", "pkSID"));
+            Assert.Empty(TestDb.IDs(_objController.GetSongsPostList(TestDb.strDBConn, intAlbumID), "pkSID"));
 
             _objController.DeleteSelectedSongs(TestDb.strDBConn, intAlbumID + "," + intOtherAlbumID);
         }

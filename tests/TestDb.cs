@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Linq;
 
 namespace BackEnd.Tests
 {
@@ -10,5 +12,11 @@ namespace BackEnd.Tests
     {
         public static readonly string strDBConn = Environment.GetEnvironmentVariable("BACKEND_DB")
             ?? "Data Source=127.0.0.1,1433;Initial Catalog=backend;User ID=sa;Password=sa";
+
+        /// <summary>The ids in a list's rows, in the list's order.</summary>
+        public static int[] IDs(DataSet dsList, string strColumn)
+        {
+            return dsList.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r[strColumn]).ToArray();
+        }
     }
 }

@@ -15,6 +15,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace SqlServerStandIn
@@ -27,6 +28,7 @@ namespace SqlServerStandIn
             string strMariaDB = Environment.GetEnvironmentVariable("SQLSERVER_STANDIN_MARIADB")
                 ?? "Server=127.0.0.1;Port=3306;User ID=backend;Password=backend;Database=backend";
             ProcedureRunner objRunner = new ProcedureRunner(strMariaDB);
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 
             TcpListener objListener = new TcpListener(IPEndPoint.Parse(strEndpoint));
             objListener.Start();

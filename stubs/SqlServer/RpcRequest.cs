@@ -33,7 +33,6 @@ namespace SqlServerStandIn
         private RpcRequest(byte[] bytBody)
         {
             _objReader = new BinaryReader(new MemoryStream(bytBody));
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             _objCodePage = Encoding.GetEncoding(TokenWriter.CodePage);
         }
 
