@@ -137,8 +137,7 @@ END //
 DROP PROCEDURE IF EXISTS spGetDefaultPageGameView //
 CREATE PROCEDURE spGetDefaultPageGameView()
 BEGIN
-  DECLARE intRows INT DEFAULT IF(@varQUERY = 'TOP', 10, 2147483647);
-  SELECT * FROM tblGame ORDER BY pkGameID DESC LIMIT intRows;
+  CALL spGetAllGames();
 END //
 
 -- @varSearchCriteria, left out when the search text is empty, keeps the games whose title holds

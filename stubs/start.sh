@@ -25,9 +25,7 @@ fi
 
 mariadb <<'SQL'
 CREATE DATABASE IF NOT EXISTS backend CHARACTER SET utf8mb4;
-CREATE USER IF NOT EXISTS 'backend'@'localhost' IDENTIFIED BY 'backend';
 CREATE USER IF NOT EXISTS 'backend'@'127.0.0.1' IDENTIFIED BY 'backend';
-GRANT ALL ON backend.* TO 'backend'@'localhost';
 GRANT ALL ON backend.* TO 'backend'@'127.0.0.1';
 SQL
 mariadb backend < db/schema.sql

@@ -14,16 +14,13 @@ namespace BackEnd.Tests
         private readonly Controller _objController = new Controller();
 
         // Every text field of a movie except the release date, which goes in and comes back as a date.
-        private static IEnumerable<PropertyInfo> TextFields()
-        {
-            return typeof(MoviesInfo).GetProperties().Where(p => p.PropertyType == typeof(string) && p.Name != "dteReleaseDate");
-        }
+        private static readonly PropertyInfo[] _objTextFields = TestDb.TextFields(typeof(MoviesInfo), "dteReleaseDate");
 
         // A movie whose every text field holds its own name and strTag.
         private static MoviesInfo NewMovie(string strTag)
         {
             MoviesInfo objMovie = new MoviesInfo();
-            foreach (PropertyInfo objField in TextFields())
+            foreach (PropertyInfo objField in _objTextFields)
             {
                 objField.SetValue(objMovie, objField.Name + " é " + strTag);
             }
@@ -44,7 +41,7 @@ namespace BackEnd.Tests
 
             MoviesInfo objStored = _objController.GetMoviesData(TestDb.strDBConn, intMovieID);
             Assert.Equal(intMovieID, objStored.MovieID);
-            Assert.All(TextFields(), p => Assert.Equal(p.GetValue(objMovie), p.GetValue(objStored)));
+            Assert.All(_objTextFields, p => Assert.Equal(p.GetValue(objMovie), p.GetValue(objStored)));
             Assert.Equal(new DateTime(2024, 5, 6), DateTime.Parse(objStored.dteReleaseDate));
 
             objMovie = NewMovie("updated");
@@ -52,7 +49,7 @@ namespace BackEnd.Tests
             objMovie.dteReleaseDate = "2025-12-31 18:30";
             Assert.Equal(1, _objController.UpdateMovies(TestDb.strDBConn, objMovie));
             objStored = _objController.GetMoviesData(TestDb.strDBConn, intMovieID);
-            Assert.All(TextFields(), p => Assert.Equal(p.GetValue(objMovie), p.GetValue(objStored)));
+            Assert.All(_objTextFields, p => Assert.Equal(p.GetValue(objMovie), p.GetValue(objStored)));
             Assert.Equal(new DateTime(2025, 12, 31, 18, 30, 0), DateTime.Parse(objStored.dteReleaseDate));
             Assert.Equal("MovieName é other", _objController.GetMoviesData(TestDb.strDBConn, intOtherID).MovieName);
 

@@ -15,16 +15,13 @@ namespace BackEnd.Tests
 
         // The text fields an album's caller sets: the release date goes as a date, and the play
         // links are fixed by the data layer.
-        private static IEnumerable<PropertyInfo> TextFields()
-        {
-            return typeof(SongsInfo).GetProperties().Where(p => p.PropertyType == typeof(string) && p.Name != "dteReleaseDate" && !p.Name.StartsWith("SongsOnlinePlayLink"));
-        }
+        private static readonly PropertyInfo[] _objTextFields = TestDb.TextFields(typeof(SongsInfo), "dteReleaseDate", "SongsOnlinePlayLink");
 
         // An album whose every text field holds its own name and strTag (at most 8 characters).
         private static SongsInfo NewSong(string strTag)
         {
             SongsInfo objSong = new SongsInfo();
-            foreach (PropertyInfo objField in TextFields())
+            foreach (PropertyInfo objField in _objTextFields)
             {
                 objField.SetValue(objSong, objField.Name + " é " + strTag);
             }
@@ -65,7 +62,7 @@ namespace BackEnd.Tests
 
             SongsInfo objStored = _objController.GetSongsData(TestDb.strDBConn, intSongID);
             Assert.Equal(intSongID, objStored.SongsID);
-            Assert.All(TextFields(), p => Assert.Equal(p.GetValue(objSong), p.GetValue(objStored)));
+            Assert.All(_objTextFields, p => Assert.Equal(p.GetValue(objSong), p.GetValue(objStored)));
             Assert.Equal(new DateTime(2023, 1, 2), DateTime.Parse(objStored.dteReleaseDate));
 
             objSong = NewSong(NewTag());
@@ -73,7 +70,7 @@ namespace BackEnd.Tests
             objSong.dteReleaseDate = "2024-02-03";
             Assert.Equal(1, _objController.UpdateSongs(TestDb.strDBConn, objSong));
             objStored = _objController.GetSongsData(TestDb.strDBConn, intSongID);
-            Assert.All(TextFields(), p => Assert.Equal(p.GetValue(objSong), p.GetValue(objStored)));
+            Assert.All(_objTextFields, p => Assert.Equal(p.GetValue(objSong), p.GetValue(objStored)));
             Assert.Equal(new DateTime(2024, 2, 3), DateTime.Parse(objStored.dteReleaseDate));
             Assert.Equal(objOther.SongsTittle, _objController.GetSongsData(TestDb.strDBConn, intOtherID).SongsTittle);
 

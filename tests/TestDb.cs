@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 
 namespace BackEnd.Tests
 {
@@ -17,6 +18,13 @@ namespace BackEnd.Tests
         public static int[] IDs(DataSet dsList, string strColumn)
         {
             return dsList.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r[strColumn]).ToArray();
+        }
+
+        /// <summary>The text properties of an info class, less those whose names start as given.</summary>
+        public static PropertyInfo[] TextFields(Type objType, params string[] strLeftOut)
+        {
+            return objType.GetProperties()
+                .Where(p => p.PropertyType == typeof(string) && !strLeftOut.Any(s => p.Name.StartsWith(s))).ToArray();
         }
     }
 }

@@ -25,35 +25,33 @@ namespace FreePlaySystem.DAL
 
         public SqlParameter CreateStringParameter(string strName, string strValue, int intSize)
         {
-            SqlParameter objParam = new SqlParameter(strName, SqlDbType.VarChar, intSize);
-            objParam.Value = strValue;
-            return objParam;
+            return CreateParameter(strName, SqlDbType.VarChar, intSize, strValue);
         }
 
         public SqlParameter CreateTextParameter(string strName, string strValue)
         {
-            SqlParameter objParam = new SqlParameter(strName, SqlDbType.Text);
-            objParam.Value = strValue;
-            return objParam;
+            return CreateParameter(strName, SqlDbType.Text, 0, strValue);
         }
 
         public SqlParameter CreateNvarCharParameter(string strName, string strValue)
         {
-            SqlParameter objParam = new SqlParameter(strName, SqlDbType.NVarChar);
-            objParam.Value = strValue;
-            return objParam;
+            return CreateParameter(strName, SqlDbType.NVarChar, 0, strValue);
         }
 
         public SqlParameter CreateIntegerParameter(string strName, int intValue)
         {
-            SqlParameter objParam = new SqlParameter(strName, SqlDbType.Int);
-            objParam.Value = intValue;
-            return objParam;
+            return CreateParameter(strName, SqlDbType.Int, 0, intValue);
         }
 
+        // Callers hand the date as a string or as a DateTime; SqlClient converts either.
         public SqlParameter CreateDateParameter(string strName, object objValue)
         {
-            SqlParameter objParam = new SqlParameter(strName, SqlDbType.DateTime);
+            return CreateParameter(strName, SqlDbType.DateTime, 0, objValue);
+        }
+
+        private static SqlParameter CreateParameter(string strName, SqlDbType enmType, int intSize, object objValue)
+        {
+            SqlParameter objParam = new SqlParameter(strName, enmType, intSize);
             objParam.Value = objValue;
             return objParam;
         }

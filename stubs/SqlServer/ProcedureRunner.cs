@@ -42,7 +42,7 @@ namespace SqlServerStandIn
                     sbSql.Append("SET @`").Append(CheckName(objParam.Name.TrimStart('@'))).Append("` = @standin_p").Append(i).Append(";\n");
                     objCmd.Parameters.AddWithValue("@standin_p" + i, objParam.Value ?? DBNull.Value);
                 }
-                sbSql.Append("CALL `").Append(CheckName(ProcedureName(objRequest.ProcedureName))).Append("`()");
+                sbSql.Append("CALL `").Append(CheckName(objRequest.ProcedureName)).Append("`()");
                 objCmd.CommandText = sbSql.ToString();
 
                 await objConn.OpenAsync();
@@ -62,7 +62,7 @@ namespace SqlServerStandIn
                 }
                 return objWriter.ToArray();
             }
-            catch (Exception objEx) when (objEx is MySqlException || objEx is NotSupportedException || objEx is ArgumentException || objEx is System.IO.EndOfStreamException)
+            catch (Exception objEx) when (objEx is MySqlException || objEx is NotSupportedException || objEx is ArgumentException)
             {
                 return TokenWriter.ErrorReply(objEx.Message);
             }
@@ -70,13 +70,6 @@ namespace SqlServerStandIn
             {
                 await objConn.CloseAsync();
             }
-        }
-
-        // [dbo].[spName] or dbo.spName names the procedure spName.
-        private static string ProcedureName(string strName)
-        {
-            string[] strParts = strName.Split('.');
-            return strParts[strParts.Length - 1].Trim('[', ']');
         }
 
         private static string CheckName(string strName)

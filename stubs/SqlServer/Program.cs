@@ -65,9 +65,6 @@ namespace SqlServerStandIn
                         case TdsConnection.Rpc:
                             bytReply = await objRunner.RunAsync(objMessage.Body);
                             break;
-                        case TdsConnection.Attention:
-                            bytReply = TokenWriter.AttentionReply();
-                            break;
                         default:
                             bytReply = TokenWriter.ErrorReply("The SQL Server stand-in runs stored-procedure calls only.");
                             break;

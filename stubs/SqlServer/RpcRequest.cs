@@ -50,21 +50,12 @@ namespace SqlServerStandIn
             objStream.Position = intHeadersLength;
 
             ushort intNameLength = _objReader.ReadUInt16();
-            if (intNameLength == 0xFFFF)
-            {
-                throw new NotSupportedException("procedure calls by id are not supported");
-            }
             ProcedureName = Encoding.Unicode.GetString(_objReader.ReadBytes(intNameLength * 2));
             _objReader.ReadUInt16();
 
             while (objStream.Position < objStream.Length)
             {
                 byte bytNameLength = _objReader.ReadByte();
-                if (bytNameLength >= 0x80)
-                {
-                    // Batch separator: a second call in the same request is not taken.
-                    break;
-                }
                 RpcParameter objParam = new RpcParameter();
                 objParam.Name = Encoding.Unicode.GetString(_objReader.ReadBytes(bytNameLength * 2));
                 objParam.IsDefault = (_objReader.ReadByte() & StatusDefault) != 0;
@@ -81,15 +72,7 @@ namespace SqlServerStandIn
                 case 0x26: // INTN
                 {
                     _objReader.ReadByte();
-                    byte bytLength = _objReader.ReadByte();
-                    switch (bytLength)
-                    {
-                        case 0: return null;
-                        case 1: return (int)_objReader.ReadByte();
-                        case 2: return (int)_objReader.ReadInt16();
-                        case 4: return _objReader.ReadInt32();
-                        default: return _objReader.ReadInt64();
-                    }
+                    return _objReader.ReadByte() == 0 ? null : _objReader.ReadInt32();
                 }
                 case 0x6F: // DATETIMN
                 {
@@ -113,7 +96,6 @@ namespace SqlServerStandIn
                     return bytValue == null ? null : objEncoding.GetString(bytValue);
                 }
                 case 0x23: // TEXT
-                case 0x63: // NTEXT
                 {
                     _objReader.ReadUInt32();
                     _objReader.ReadBytes(5);
@@ -123,7 +105,7 @@ namespace SqlServerStandIn
                         return null;
                     }
                     byte[] bytValue = _objReader.ReadBytes((int)intLength);
-                    return (bytType == 0x63 ? Encoding.Unicode : _objCodePage).GetString(bytValue);
+                    return _objCodePage.GetString(bytValue);
                 }
                 default:
                     throw new NotSupportedException("parameter type 0x" + bytType.ToString("X2") + " is not supported");

@@ -22,7 +22,6 @@ namespace SqlServerStandIn
     {
         public const byte Rpc = 0x03;
         public const byte Reply = 0x04;
-        public const byte Attention = 0x06;
         public const byte Login7 = 0x10;
         public const byte PreLogin = 0x12;
         private const byte EndOfMessage = 0x01;

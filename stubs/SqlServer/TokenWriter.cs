@@ -20,7 +20,6 @@ namespace SqlServerStandIn
         private const ushort DoneMore = 0x0001;
         private const ushort DoneError = 0x0002;
         private const ushort DoneCount = 0x0010;
-        private const ushort DoneAttention = 0x0020;
         private const ushort CommandSelect = 0x00C1;
         private const ushort CommandExecute = 0x00E0;
 
@@ -37,11 +36,11 @@ namespace SqlServerStandIn
             return _objData.ToArray();
         }
 
-        /// <summary>PRELOGIN answer: a version, encryption not supported, no instance, no MARS.</summary>
+        /// <summary>PRELOGIN answer: a version and encryption not supported.</summary>
         public static byte[] PreLoginReply()
         {
-            byte[][] bytOptions = { new byte[] { 15, 0, 0, 0, 0, 0 }, new byte[] { 0x02 }, new byte[] { 0x00 }, new byte[] { 0x00 } };
-            byte[] bytTokens = { 0x00, 0x01, 0x02, 0x04 };
+            byte[][] bytOptions = { new byte[] { 15, 0, 0, 0, 0, 0 }, new byte[] { 0x02 } };
+            byte[] bytTokens = { 0x00, 0x01 };
             TokenWriter objWriter = new TokenWriter();
             int intOffset = bytOptions.Length * 5 + 1;
             for (int i = 0; i < bytOptions.Length; i++)
@@ -83,13 +82,6 @@ namespace SqlServerStandIn
             return objWriter.ToArray();
         }
 
-        public static byte[] AttentionReply()
-        {
-            TokenWriter objWriter = new TokenWriter();
-            objWriter.WriteDone(0xFD, DoneAttention, 0, 0);
-            return objWriter.ToArray();
-        }
-
         /// <summary>An ERROR token of class 16, then DONE with the error bit: the client throws SqlException.</summary>
         public static byte[] ErrorReply(string strMessage)
         {
@@ -126,12 +118,12 @@ namespace SqlServerStandIn
                 Type objType = objReader.GetFieldType(i);
                 objOut.Write(0);
                 objOut.Write((ushort)0x0001);
-                if (objType == typeof(int) || objType == typeof(short) || objType == typeof(byte) || objType == typeof(sbyte) || objType == typeof(ushort))
+                if (objType == typeof(int))
                 {
                     chrKinds[i] = 'i';
                     objOut.Write(new byte[] { 0x26, 4 });
                 }
-                else if (objType == typeof(long) || objType == typeof(uint) || objType == typeof(ulong))
+                else if (objType == typeof(long) || objType == typeof(ulong))
                 {
                     chrKinds[i] = 'l';
                     objOut.Write(new byte[] { 0x26, 8 });
@@ -164,19 +156,10 @@ namespace SqlServerStandIn
             WriteDone(0xFF, (ushort)(DoneMore | DoneCount), CommandSelect, intRows);
         }
 
-        /// <summary>End of a procedure call: return status 0, then DONEPROC with the affected rows, if any.</summary>
+        /// <summary>End of a procedure call: DONEPROC with the affected rows, if any.</summary>
         public void WriteProcedureEnd(int intRecordsAffected)
         {
-            _objWriter.Write((byte)0x79);
-            _objWriter.Write(0);
-            if (intRecordsAffected >= 0)
-            {
-                WriteDone(0xFE, DoneCount, CommandExecute, intRecordsAffected);
-            }
-            else
-            {
-                WriteDone(0xFE, 0, CommandExecute, 0);
-            }
+            WriteDone(0xFE, intRecordsAffected >= 0 ? DoneCount : (ushort)0, CommandExecute, Math.Max(intRecordsAffected, 0));
         }
 
         private void WriteValue(char chrKind, object objValue)
@@ -218,11 +201,6 @@ namespace SqlServerStandIn
                 DateTime dteValue = (DateTime)objValue;
                 int intDays = (dteValue.Date - _dteBase).Days;
                 long intTicks = (long)Math.Round(dteValue.TimeOfDay.Ticks * 3.0 / 100000.0);
-                if (intTicks >= 300L * 86400)
-                {
-                    intDays++;
-                    intTicks = 0;
-                }
                 objOut.Write((byte)8);
                 objOut.Write(intDays);
                 objOut.Write((uint)intTicks);
