@@ -60,13 +60,13 @@ CREATE TABLE tblGame (
   txtImage2 TEXT NOT NULL DEFAULT '',
   txtImage3 TEXT NOT NULL DEFAULT '',
   txtImage4 TEXT NOT NULL DEFAULT '',
-  txtDownloadLink TEXT NOT NULL DEFAULT '',
+  txtDownloadLink TEXT NULL,
   txtTrailerLink TEXT NOT NULL DEFAULT '',
   intDownloadsCounter INT NOT NULL DEFAULT 0,
   intViewsCounter INT NOT NULL DEFAULT 0
 ) //
 
--- @txtDownloadLink is left out when the link is empty.
+-- @txtDownloadLink is left out when the link is empty: the game then has no link (NULL).
 DROP PROCEDURE IF EXISTS spAddGame //
 CREATE PROCEDURE spAddGame()
 BEGIN
@@ -75,7 +75,7 @@ BEGIN
     txtDownloadLink, txtTrailerLink)
   VALUES (@varGameTitle, @varMetaTitle, @varMetaDescription, @varMetaKeyWord, @ReleaseDate,
     @varSystemRequirements, @varOverview, @varFeatures, @txtImage1, @txtImage2, @txtImage3,
-    @txtImage4, COALESCE(@txtDownloadLink, ''), @txtTrailerLink);
+    @txtImage4, @txtDownloadLink, @txtTrailerLink);
   SELECT LAST_INSERT_ID();
 END //
 

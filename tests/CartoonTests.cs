@@ -93,6 +93,14 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void DeleteSelectedCartoonEpisodes_DeletesEveryEpisodeOfAListOver500Characters()
+        {
+            CartoonEpisodeInfo objEpisode = NewEpisode(_objController.AddCartoon(TestDb.strDBConn, NewCartoon("Many episodes")), "1");
+            Assert.Empty(TestDb.LeftAfterDeletingMany(() => _objController.AddCartoonEpisode(TestDb.strDBConn, objEpisode),
+                s => _objController.DeleteSelectedCartoonEpisodes(TestDb.strDBConn, s), () => _objController.GetCartoonDataList(TestDb.strDBConn), "pkEpisodeID"));
+        }
+
+        [Fact]
         public void GetAllCartoons_TopGivesTheTenNewestAnyOtherTypeAllAndCategoryFiltersNothing()
         {
             int[] intIDs = Enumerable.Range(1, 11)

@@ -138,6 +138,17 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void DeleteSelectedDramaEpisodes_DeletesEveryEpisodeOfAListOver500Characters()
+        {
+            DramaEpisodeInfo objEpisode = new DramaEpisodeInfo();
+            objEpisode.fkDramaChannelID = AddChannel("Many channel");
+            objEpisode.fkDramaID = AddDrama(objEpisode.fkDramaChannelID, "Many drama");
+            objEpisode.dteEpisodeDate = "2024-03-04";
+            Assert.Empty(TestDb.LeftAfterDeletingMany(() => Convert.ToInt32(_objController.AddDramaEpisode(TestDb.strDBConn, objEpisode)),
+                s => _objController.DeleteSelectedDramaEpisodes(TestDb.strDBConn, s), () => _objController.GetDramaDataList(TestDb.strDBConn), "pkDramaEpisodeID"));
+        }
+
+        [Fact]
         public void DramaLists_FollowTheTopRuleTheSearchTextAndTheChannel()
         {
             string strKey = "Drama" + Guid.NewGuid().ToString("N").Substring(0, 10);

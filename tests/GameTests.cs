@@ -75,6 +75,13 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void DeleteSelectedGames_DeletesEveryGameOfAListOver500Characters()
+        {
+            Assert.Empty(TestDb.LeftAfterDeletingMany(() => _objController.AddGame(TestDb.strDBConn, NewGame("Many", "m")),
+                s => _objController.DeleteSelectedGames(TestDb.strDBConn, s), () => _objController.GetGameList(TestDb.strDBConn), "pkGameID"));
+        }
+
+        [Fact]
         public void GameCounters_CountUpAndShowInTheGamesData()
         {
             int intGameID = _objController.AddGame(TestDb.strDBConn, NewGame("Counted", "c"));
@@ -148,6 +155,13 @@ namespace BackEnd.Tests
             _objController.DeleteSelectedOnlineGame(TestDb.strDBConn, intGameID + "," + intOtherID);
             Assert.Equal(0, _objController.GetOnlineGameData(TestDb.strDBConn, intGameID).OnlineGameID);
             Assert.Equal(0, _objController.GetOnlineGameData(TestDb.strDBConn, intOtherID).OnlineGameID);
+        }
+
+        [Fact]
+        public void DeleteSelectedOnlineGame_DeletesEveryGameOfAListOver500Characters()
+        {
+            Assert.Empty(TestDb.LeftAfterDeletingMany(() => _objController.AddOnlineGame(TestDb.strDBConn, NewOnlineGame("Many", "m")),
+                s => _objController.DeleteSelectedOnlineGame(TestDb.strDBConn, s), () => _objController.GetOnlineGameList(TestDb.strDBConn), "pkGameID"));
         }
 
         [Fact]

@@ -59,6 +59,13 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void DeleteSelectedMovies_DeletesEveryMovieOfAListOver500Characters()
+        {
+            Assert.Empty(TestDb.LeftAfterDeletingMany(() => _objController.AddMovies(TestDb.strDBConn, NewMovie("many")),
+                s => _objController.DeleteSelectedMovies(TestDb.strDBConn, s), () => _objController.GetMoviesList(TestDb.strDBConn), "pkMovieID"));
+        }
+
+        [Fact]
         public void GetAllMovies_KeepsOneCategoryNewestFirstAndTopGivesTheTenNewest()
         {
             string strTag = Guid.NewGuid().ToString("N").Substring(0, 8);

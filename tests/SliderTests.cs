@@ -54,6 +54,13 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void DeleteSelectedSlider_DeletesEveryEntryOfAListOver500Characters()
+        {
+            Assert.Empty(TestDb.LeftAfterDeletingMany(() => _objController.AddSliderMain(TestDb.strDBConn, new UpcomingInfo { CategoryName = "Many", ImagePath = "many.jpg" }),
+                s => _objController.DeleteSelectedSlider(TestDb.strDBConn, s), () => _objController.GetSliderMainList(TestDb.strDBConn), "pkID"));
+        }
+
+        [Fact]
         public void GetSliderPreview_GivesTheTenNewestForTopAndAllForAnyOtherOrNoQuery()
         {
             List<int> lstAdded = new List<int>();

@@ -80,6 +80,13 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void DeleteSelectedSongs_DeletesEverySongOfAListOver500Characters()
+        {
+            Assert.Empty(TestDb.LeftAfterDeletingMany(() => _objController.AddSongs(TestDb.strDBConn, NewSong("many")),
+                s => _objController.DeleteSelectedSongs(TestDb.strDBConn, s), () => _objController.GetSongsList(TestDb.strDBConn), "pkSongID"));
+        }
+
+        [Fact]
         public void GetAllSongsType_KeepsOneCategoryNewestFirstAndTopGivesTheTenNewest()
         {
             string strTag = NewTag();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -18,6 +19,21 @@ namespace BackEnd.Tests
         public static int[] IDs(DataSet dsList, string strColumn)
         {
             return dsList.Tables[0].Rows.Cast<DataRow>().Select(r => (int)r[strColumn]).ToArray();
+        }
+
+        /// <summary>
+        /// Adds rows until their ids, comma-separated, run past 500 characters, deletes them with one
+        /// call, and gives the ids of those that the list still shows.
+        /// </summary>
+        public static int[] LeftAfterDeletingMany(Func<int> fnAdd, Action<string> fnDelete, Func<DataSet> fnList, string strColumn)
+        {
+            List<int> lstIDs = new List<int> { fnAdd() };
+            while (string.Join(",", lstIDs).Length <= 500)
+            {
+                lstIDs.Add(fnAdd());
+            }
+            fnDelete(string.Join(",", lstIDs));
+            return IDs(fnList(), strColumn).Intersect(lstIDs).ToArray();
         }
 
         /// <summary>The text properties of an info class, less those whose names start as given.</summary>

@@ -61,5 +61,12 @@ namespace BackEnd.Tests
             Assert.Equal(0, _objController.GetUpComingData(TestDb.strDBConn, intSecondID).UpComingID);
             Assert.Equal(string.Empty, _objController.GetUpComingImages(TestDb.strDBConn, strName));
         }
+
+        [Fact]
+        public void DeleteSelectedUpComings_DeletesEveryEntryOfAListOver500Characters()
+        {
+            Assert.Empty(TestDb.LeftAfterDeletingMany(() => _objController.AddUpComing(TestDb.strDBConn, new UpcomingInfo { CategoryName = "Many", ReleaseDate = "2030-01-15", ImagePath = "many.jpg" }),
+                s => _objController.DeleteSelectedUpComings(TestDb.strDBConn, s), () => _objController.GetUpCominglist(TestDb.strDBConn), "pkUpComingID"));
+        }
     }
 }

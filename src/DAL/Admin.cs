@@ -31,7 +31,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCommand.Connection.Close();
+                objCommand.Connection?.Close();
             }
         }
     }

@@ -35,7 +35,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
             // Close open connection 
-            objMyCommand.Connection.Close();
+            objMyCommand.Connection?.Close();
             }                
 
         }//GetDramaDataList
@@ -58,7 +58,7 @@ namespace FreePlaySystem.DAL
             }
             finally {
                 // Close open connection
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }
 
         }//AddDramaChannel
@@ -83,7 +83,7 @@ namespace FreePlaySystem.DAL
             }
             finally {
                 // Close open connection
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }
 
         }//UpdateDramaChannel
@@ -112,7 +112,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }                
 
         }//GetChannelList
@@ -143,7 +143,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }                            
         }//GetDramaChannelData
 
@@ -153,9 +153,9 @@ namespace FreePlaySystem.DAL
             if (reader.HasRows == true)
             {
                 reader.Read();
-                oInfo.DramaChannelID = (reader["pkDramaChannelID"]!=null)?(int)reader["pkDramaChannelID"]:0;
-                oInfo.ChannelName = (reader["varChannelName"]!=null)?(string)reader["varChannelName"]:string.Empty;
-                oInfo.ChannelLogo = (reader["txtChannelLogo"]!=null)?(string)reader["txtChannelLogo"]:string.Empty;
+                oInfo.DramaChannelID = (reader["pkDramaChannelID"]!=DBNull.Value)?(int)reader["pkDramaChannelID"]:0;
+                oInfo.ChannelName = (reader["varChannelName"]!=DBNull.Value)?(string)reader["varChannelName"]:string.Empty;
+                oInfo.ChannelLogo = (reader["txtChannelLogo"]!=DBNull.Value)?(string)reader["txtChannelLogo"]:string.Empty;
             }
             return oInfo;
         }//buildDramaChannelInfoRecord
@@ -186,7 +186,7 @@ namespace FreePlaySystem.DAL
             }
             finally {
                 // Close open connection
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }
         }//UpdateDramas
 
@@ -216,7 +216,7 @@ namespace FreePlaySystem.DAL
             }
             finally {
                 // Close open connection
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }
 
         }//AddDramas
@@ -245,7 +245,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }                
         }//GetDramaList
 
@@ -273,7 +273,7 @@ namespace FreePlaySystem.DAL
             }
             finally {
                 // Close open connection
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }
         }//UpdateDramaEpisode
 
@@ -301,7 +301,7 @@ namespace FreePlaySystem.DAL
             }
             finally {
                 // Close open connection
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }
 
         }//AddDramaEpisode
@@ -328,7 +328,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }   
         }//GetDramaData
 
@@ -340,17 +340,17 @@ namespace FreePlaySystem.DAL
             {
                 oReader.Read();
 
-                oInfo.DramaID = (oReader["pkDramaID"]!=null)?(int)oReader["pkDramaID"]:0;
-                oInfo.fkDramaChannelID = (oReader["fkDramaChannelID"]!=null)?(int)oReader["fkDramaChannelID"]:0;
-                oInfo.DramaName = (oReader["varDramaName"]!=null)?(string)oReader["varDramaName"]:string.Empty;
-                oInfo.ChannelName = (oReader["varChannelName"]!=null)?(string)oReader["varChannelName"]:string.Empty;
-                oInfo.DramaMetaTitle = (oReader["varDramaMetaTitle"]!=null)?(string)oReader["varDramaMetaTitle"]:string.Empty;
-                oInfo.DramaMetaDescription = (oReader["varDramaMetaDescription"]!=null)?(string)oReader["varDramaMetaDescription"]:string.Empty;
-                oInfo.DramaMetaKeyWord = (oReader["varDramaMetaKeyWord"]!=null)?(string)oReader["varDramaMetaKeyWord"]:string.Empty;
-                oInfo.Description = (oReader["nvarDescription"]!=null)?(string)oReader["nvarDescription"]:string.Empty;
-                oInfo.DramaImage = (oReader["txtDramaImage"]!=null)?(string)oReader["txtDramaImage"]:string.Empty;
-                oInfo.ViewsCounter = (oReader["intViewsCounter"]!=null)?(int)oReader["intViewsCounter"]:0;
-                oInfo.dteReleaseDate = (oReader["dteReleaseDate"]!=null)?oReader["dteReleaseDate"].ToString():string.Empty;
+                oInfo.DramaID = (oReader["pkDramaID"]!=DBNull.Value)?(int)oReader["pkDramaID"]:0;
+                oInfo.fkDramaChannelID = (oReader["fkDramaChannelID"]!=DBNull.Value)?(int)oReader["fkDramaChannelID"]:0;
+                oInfo.DramaName = (oReader["varDramaName"]!=DBNull.Value)?(string)oReader["varDramaName"]:string.Empty;
+                oInfo.ChannelName = (oReader["varChannelName"]!=DBNull.Value)?(string)oReader["varChannelName"]:string.Empty;
+                oInfo.DramaMetaTitle = (oReader["varDramaMetaTitle"]!=DBNull.Value)?(string)oReader["varDramaMetaTitle"]:string.Empty;
+                oInfo.DramaMetaDescription = (oReader["varDramaMetaDescription"]!=DBNull.Value)?(string)oReader["varDramaMetaDescription"]:string.Empty;
+                oInfo.DramaMetaKeyWord = (oReader["varDramaMetaKeyWord"]!=DBNull.Value)?(string)oReader["varDramaMetaKeyWord"]:string.Empty;
+                oInfo.Description = (oReader["nvarDescription"]!=DBNull.Value)?(string)oReader["nvarDescription"]:string.Empty;
+                oInfo.DramaImage = (oReader["txtDramaImage"]!=DBNull.Value)?(string)oReader["txtDramaImage"]:string.Empty;
+                oInfo.ViewsCounter = (oReader["intViewsCounter"]!=DBNull.Value)?(int)oReader["intViewsCounter"]:0;
+                oInfo.dteReleaseDate = (oReader["dteReleaseDate"]!=DBNull.Value)?oReader["dteReleaseDate"].ToString():string.Empty;
             }
             return oInfo;
         }//buildDramaInfoRecord
@@ -375,7 +375,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }   
         }//GetDramaEpisodeData
 
@@ -387,14 +387,14 @@ namespace FreePlaySystem.DAL
             {
                 oReader.Read();
 
-                oInfo.DramaEpisodeID = (oReader["pkDramaEpisodeID"]!=null)?(int)oReader["pkDramaEpisodeID"]:0;
-                oInfo.fkDramaID = (oReader["fkDramaID"]!=null)?(int)oReader["fkDramaID"]:0;
-                oInfo.fkDramaChannelID = (oReader["fkDramaChannelID"]!=null)?(int)oReader["fkDramaChannelID"]:0;
-                oInfo.DramaName = (oReader["varDramaName"]!=null)?(string)oReader["varDramaName"]:string.Empty;
-                oInfo.EpisodeNumber = (oReader["varEpisodeNumber"]!=null)?(string)oReader["varEpisodeNumber"]:string.Empty;
-                oInfo.EpisodeEmbedLink = (oReader["txtEpisodeEmbedLink"]!=null)?(string)oReader["txtEpisodeEmbedLink"]:string.Empty;
-                oInfo.EpisodeMetaTitle = (oReader["varEpisodeMetaTitle"]!=null)?(string)oReader["varEpisodeMetaTitle"]:string.Empty;
-                oInfo.dteEpisodeDate = (oReader["dteEpisodeDate"]!=null)?oReader["dteEpisodeDate"].ToString():string.Empty;
+                oInfo.DramaEpisodeID = (oReader["pkDramaEpisodeID"]!=DBNull.Value)?(int)oReader["pkDramaEpisodeID"]:0;
+                oInfo.fkDramaID = (oReader["fkDramaID"]!=DBNull.Value)?(int)oReader["fkDramaID"]:0;
+                oInfo.fkDramaChannelID = (oReader["fkDramaChannelID"]!=DBNull.Value)?(int)oReader["fkDramaChannelID"]:0;
+                oInfo.DramaName = (oReader["varDramaName"]!=DBNull.Value)?(string)oReader["varDramaName"]:string.Empty;
+                oInfo.EpisodeNumber = (oReader["varEpisodeNumber"]!=DBNull.Value)?(string)oReader["varEpisodeNumber"]:string.Empty;
+                oInfo.EpisodeEmbedLink = (oReader["txtEpisodeEmbedLink"]!=DBNull.Value)?(string)oReader["txtEpisodeEmbedLink"]:string.Empty;
+                oInfo.EpisodeMetaTitle = (oReader["varEpisodeMetaTitle"]!=DBNull.Value)?(string)oReader["varEpisodeMetaTitle"]:string.Empty;
+                oInfo.dteEpisodeDate = (oReader["dteEpisodeDate"]!=DBNull.Value)?oReader["dteEpisodeDate"].ToString():string.Empty;
             }
             return oInfo;
         }//buildDramaEpisodeInfoRecord
@@ -411,13 +411,13 @@ namespace FreePlaySystem.DAL
                 objMyCommand.CommandType=CommandType.StoredProcedure;
                 objMyCommand.CommandText="spDeleteSelectedDramaEpisode";
                 objMyCommand.Parameters.Clear();
-                objMyCommand.Parameters.Add(dbDatabaseGateway.CreateStringParameter("@varMovieIDs",strSelectedDramaIDs,255));
+                objMyCommand.Parameters.Add(dbDatabaseGateway.CreateStringParameter("@varMovieIDs",strSelectedDramaIDs,-1));
 
                 objMyCommand.ExecuteNonQuery(); 
             }
             finally {
                 // Close open connection
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }
         
         }//DeleteSelectedDramaEpisodes
@@ -446,7 +446,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }                
         }//GetDramaChannelList
 
@@ -476,7 +476,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }                
         }//GetAllTopDramas
 
@@ -506,7 +506,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }                
         }//GetDramaChannel
 
@@ -537,7 +537,7 @@ namespace FreePlaySystem.DAL
             finally 			
             { 			
                 // Close open connection 
-                objMyCommand.Connection.Close();
+                objMyCommand.Connection?.Close();
             }                
         }//GetAllSearchDramas
 	}//eoc

@@ -39,7 +39,7 @@ namespace FreePlaySystem.DAL
                 return Convert.ToInt32(objCmd.ExecuteScalar());
             }
             finally {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         public void UpdateGame(string strDBConn, GameInfo ObjectToUpdate) {
@@ -74,7 +74,7 @@ namespace FreePlaySystem.DAL
                 objCmd.ExecuteNonQuery();
             }
             finally { 
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
 
         }
@@ -92,7 +92,7 @@ namespace FreePlaySystem.DAL
                 return Convert.ToInt32(objCmd.ExecuteScalar());
             }
             finally {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         public int UpdateGameViewCounter(string strDBConn, int intGameID) {
@@ -111,7 +111,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         public DataSet GetGamePreviewList(string strDBConn, string strQuery)
@@ -133,7 +133,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
 
@@ -162,7 +162,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         public DataSet GetGameList(string strDBConn)
@@ -183,7 +183,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         public GameInfo GetGameData(string strDBConn, int intGameID)
@@ -204,7 +204,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         private GameInfo BuildGameInfoRecord(SqlDataReader Reader)
@@ -213,23 +213,23 @@ namespace FreePlaySystem.DAL
             if (Reader.HasRows) {
                 Reader.Read();
 
-                objGameInfo.GameID = Reader["pkGameID"] != null ? (int)Reader["pkGameID"] : 0;
-                objGameInfo.Title = Reader["varGameTitle"] != null ? (string)Reader["varGameTitle"] : string.Empty;
-                objGameInfo.MetaTitle = Reader["varMetaTitle"] != null ? (string)Reader["varMetaTitle"] : string.Empty;
-                objGameInfo.MetaDescription = Reader["varMetaDescription"] != null ? (string)Reader["varMetaDescription"] : string.Empty;
-                objGameInfo.MetaKeyword = Reader["varMetaKeyWord"] != null ? (string)Reader["varMetaKeyWord"] : string.Empty;
-                objGameInfo.ReleaseDate = Reader["ReleaseDate"] != null ? Reader["ReleaseDate"].ToString() : string.Empty;
-                objGameInfo.SystemRequirements = Reader["varSystemRequirements"] != null ? (string)Reader["varSystemRequirements"] : string.Empty;
-                objGameInfo.Overview = Reader["varOverview"] != null ? (string)Reader["varOverview"] : string.Empty;
-                objGameInfo.Features = Reader["varFeatures"] != null ? (string)Reader["varFeatures"] : string.Empty;
-                objGameInfo.Image1 = Reader["txtImage1"] != null ? (string)Reader["txtImage1"] : string.Empty;
-                objGameInfo.Image2 = Reader["txtImage2"] != null ? (string)Reader["txtImage2"] : string.Empty;
-                objGameInfo.Image3 = Reader["txtImage3"] != null ? (string)Reader["txtImage3"] : string.Empty;
-                objGameInfo.Image4 = Reader["txtImage4"] != null ? (string)Reader["txtImage4"] : string.Empty;
-                objGameInfo.DownloadLink = Reader["txtDownloadLink"] != null ? (string)Reader["txtDownloadLink"] : string.Empty;
-                objGameInfo.TrailerLink = Reader["txtTrailerLink"] != null ? (string)Reader["txtTrailerLink"] : string.Empty;
-                objGameInfo.DownloadCounter = Reader["intDownloadsCounter"] != null ? (int)Reader["intDownloadsCounter"] : 0;
-                objGameInfo.ViewCounter = Reader["intViewsCounter"] != null ? (int)Reader["intViewsCounter"] : 0;
+                objGameInfo.GameID = Reader["pkGameID"] != DBNull.Value ? (int)Reader["pkGameID"] : 0;
+                objGameInfo.Title = Reader["varGameTitle"] != DBNull.Value ? (string)Reader["varGameTitle"] : string.Empty;
+                objGameInfo.MetaTitle = Reader["varMetaTitle"] != DBNull.Value ? (string)Reader["varMetaTitle"] : string.Empty;
+                objGameInfo.MetaDescription = Reader["varMetaDescription"] != DBNull.Value ? (string)Reader["varMetaDescription"] : string.Empty;
+                objGameInfo.MetaKeyword = Reader["varMetaKeyWord"] != DBNull.Value ? (string)Reader["varMetaKeyWord"] : string.Empty;
+                objGameInfo.ReleaseDate = Reader["ReleaseDate"] != DBNull.Value ? Reader["ReleaseDate"].ToString() : string.Empty;
+                objGameInfo.SystemRequirements = Reader["varSystemRequirements"] != DBNull.Value ? (string)Reader["varSystemRequirements"] : string.Empty;
+                objGameInfo.Overview = Reader["varOverview"] != DBNull.Value ? (string)Reader["varOverview"] : string.Empty;
+                objGameInfo.Features = Reader["varFeatures"] != DBNull.Value ? (string)Reader["varFeatures"] : string.Empty;
+                objGameInfo.Image1 = Reader["txtImage1"] != DBNull.Value ? (string)Reader["txtImage1"] : string.Empty;
+                objGameInfo.Image2 = Reader["txtImage2"] != DBNull.Value ? (string)Reader["txtImage2"] : string.Empty;
+                objGameInfo.Image3 = Reader["txtImage3"] != DBNull.Value ? (string)Reader["txtImage3"] : string.Empty;
+                objGameInfo.Image4 = Reader["txtImage4"] != DBNull.Value ? (string)Reader["txtImage4"] : string.Empty;
+                objGameInfo.DownloadLink = Reader["txtDownloadLink"] != DBNull.Value ? (string)Reader["txtDownloadLink"] : string.Empty;
+                objGameInfo.TrailerLink = Reader["txtTrailerLink"] != DBNull.Value ? (string)Reader["txtTrailerLink"] : string.Empty;
+                objGameInfo.DownloadCounter = Reader["intDownloadsCounter"] != DBNull.Value ? (int)Reader["intDownloadsCounter"] : 0;
+                objGameInfo.ViewCounter = Reader["intViewsCounter"] != DBNull.Value ? (int)Reader["intViewsCounter"] : 0;
             }
             return objGameInfo;
         }
@@ -244,12 +244,12 @@ namespace FreePlaySystem.DAL
                 objCmd.CommandType = CommandType.StoredProcedure;
                 objCmd.CommandText = "spDeleteSelectedGames";
                 objCmd.Parameters.Clear();
-                objCmd.Parameters.Add(objDB.CreateStringParameter("@varGameIDs", strGameIDs, 500));
+                objCmd.Parameters.Add(objDB.CreateStringParameter("@varGameIDs", strGameIDs, -1));
                 objCmd.ExecuteNonQuery();
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
     }

@@ -25,7 +25,7 @@ namespace FreePlaySystem.DAL
                 return objDt;
             }
             finally { 
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         public int AddMovie(string strDBConn, MoviesInfo objectToAdd)
@@ -63,7 +63,7 @@ namespace FreePlaySystem.DAL
                 return Convert.ToInt32(objCmd.ExecuteScalar());
             }
             finally { 
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         public void DeleteSelectedMovies(string strDBConn, string strMovieIDs)
@@ -77,12 +77,12 @@ namespace FreePlaySystem.DAL
                 objCmd.CommandType = CommandType.StoredProcedure;
                 objCmd.CommandText = "spDeleteSelectedMovies";
                 objCmd.Parameters.Clear();
-                objCmd.Parameters.Add(objDB.CreateStringParameter("@varMovieIDs", strMovieIDs, 255));
+                objCmd.Parameters.Add(objDB.CreateStringParameter("@varMovieIDs", strMovieIDs, -1));
                 objCmd.ExecuteNonQuery();
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
 
         }
@@ -104,7 +104,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
         private MoviesInfo buildMoviesInfoRecord(SqlDataReader oReader)
@@ -113,30 +113,30 @@ namespace FreePlaySystem.DAL
             if (oReader.HasRows)
             {
                 oReader.Read();
-                objMoviesInfo.MovieID = oReader["pkMovieID"] != null ? (int)oReader["pkMovieID"] : 0;
-                objMoviesInfo.MovieCategory = oReader["varMovieCategory"] != null ? (string)oReader["varMovieCategory"] : string.Empty;
-                objMoviesInfo.MovieName = oReader["varMovieName"] != null ? (string)oReader["varMovieName"] : string.Empty;
-                objMoviesInfo.MovieMetaTitle = oReader["varMovieMetaTitle"] != null ? (string)oReader["varMovieMetaTitle"] : string.Empty;
-                objMoviesInfo.MovieMetaDescription = oReader["varMovieMetaDescription"] != null ? (string)oReader["varMovieMetaDescription"] : string.Empty;
-                objMoviesInfo.MovieMetaKeyWord = oReader["varMoiveMetaKeyWord"] != null ? (string)oReader["varMoiveMetaKeyWord"] : string.Empty;
-                objMoviesInfo.MovieProducer = oReader["varMovieProducer"] != null ? (string)oReader["varMovieProducer"] : string.Empty;
-                objMoviesInfo.MovieDirector = oReader["varMovieDirector"] != null ? (string)oReader["varMovieDirector"] : string.Empty;
-                objMoviesInfo.MovieCast = oReader["varMovieCast"] != null ? (string)oReader["varMovieCast"] : string.Empty;
-                objMoviesInfo.MovieLanguage = oReader["varMovieLanguage"] != null ? (string)oReader["varMovieLanguage"] : string.Empty;
-                objMoviesInfo.MovieRating = oReader["varMovieRating"] != null ? (string)oReader["varMovieRating"] : string.Empty;
-                objMoviesInfo.dteReleaseDate = oReader["dteReleaseDate"] != null ? oReader["dteReleaseDate"].ToString() : string.Empty;
-                objMoviesInfo.MovieQuality = oReader["varMovieQuality"] != null ? (string)oReader["varMovieQuality"] : string.Empty;
-                objMoviesInfo.MovieGene = oReader["varMovieGene"] != null ? (string)oReader["varMovieGene"] : string.Empty;
-                objMoviesInfo.PosterImage = oReader["txtPosterImage"] != null ? (string)oReader["txtPosterImage"] : string.Empty;
-                objMoviesInfo.Image1 = oReader["txtImage1"] != null ? (string)oReader["txtImage1"] : string.Empty;
-                objMoviesInfo.Image2 = oReader["txtImage2"] != null ? (string)oReader["txtImage2"] : string.Empty;
-                objMoviesInfo.Image3 = oReader["txtImage3"] != null ? (string)oReader["txtImage3"] : string.Empty;
-                objMoviesInfo.Image4 = oReader["txtImage4"] != null ? (string)oReader["txtImage4"] : string.Empty;
-                objMoviesInfo.Details = oReader["nvarDetails"] != null ? (string)oReader["nvarDetails"] : string.Empty;
-                objMoviesInfo.DownloadLink = oReader["txtDownloadLink"] != null ? (string)oReader["txtDownloadLink"] : string.Empty;
-                objMoviesInfo.TrailerLink = oReader["txtTrailerEmbedLink"] != null ? (string)oReader["txtTrailerEmbedLink"] : string.Empty;
-                objMoviesInfo.DownladCounter = oReader["intDownloadCounter"] != null ? (int)oReader["intDownloadCounter"] : 0;
-                objMoviesInfo.ViewsCounter = oReader["intViewsCounter"] != null ? (int)oReader["intViewsCounter"] : 0;
+                objMoviesInfo.MovieID = oReader["pkMovieID"] != DBNull.Value ? (int)oReader["pkMovieID"] : 0;
+                objMoviesInfo.MovieCategory = oReader["varMovieCategory"] != DBNull.Value ? (string)oReader["varMovieCategory"] : string.Empty;
+                objMoviesInfo.MovieName = oReader["varMovieName"] != DBNull.Value ? (string)oReader["varMovieName"] : string.Empty;
+                objMoviesInfo.MovieMetaTitle = oReader["varMovieMetaTitle"] != DBNull.Value ? (string)oReader["varMovieMetaTitle"] : string.Empty;
+                objMoviesInfo.MovieMetaDescription = oReader["varMovieMetaDescription"] != DBNull.Value ? (string)oReader["varMovieMetaDescription"] : string.Empty;
+                objMoviesInfo.MovieMetaKeyWord = oReader["varMoiveMetaKeyWord"] != DBNull.Value ? (string)oReader["varMoiveMetaKeyWord"] : string.Empty;
+                objMoviesInfo.MovieProducer = oReader["varMovieProducer"] != DBNull.Value ? (string)oReader["varMovieProducer"] : string.Empty;
+                objMoviesInfo.MovieDirector = oReader["varMovieDirector"] != DBNull.Value ? (string)oReader["varMovieDirector"] : string.Empty;
+                objMoviesInfo.MovieCast = oReader["varMovieCast"] != DBNull.Value ? (string)oReader["varMovieCast"] : string.Empty;
+                objMoviesInfo.MovieLanguage = oReader["varMovieLanguage"] != DBNull.Value ? (string)oReader["varMovieLanguage"] : string.Empty;
+                objMoviesInfo.MovieRating = oReader["varMovieRating"] != DBNull.Value ? (string)oReader["varMovieRating"] : string.Empty;
+                objMoviesInfo.dteReleaseDate = oReader["dteReleaseDate"] != DBNull.Value ? oReader["dteReleaseDate"].ToString() : string.Empty;
+                objMoviesInfo.MovieQuality = oReader["varMovieQuality"] != DBNull.Value ? (string)oReader["varMovieQuality"] : string.Empty;
+                objMoviesInfo.MovieGene = oReader["varMovieGene"] != DBNull.Value ? (string)oReader["varMovieGene"] : string.Empty;
+                objMoviesInfo.PosterImage = oReader["txtPosterImage"] != DBNull.Value ? (string)oReader["txtPosterImage"] : string.Empty;
+                objMoviesInfo.Image1 = oReader["txtImage1"] != DBNull.Value ? (string)oReader["txtImage1"] : string.Empty;
+                objMoviesInfo.Image2 = oReader["txtImage2"] != DBNull.Value ? (string)oReader["txtImage2"] : string.Empty;
+                objMoviesInfo.Image3 = oReader["txtImage3"] != DBNull.Value ? (string)oReader["txtImage3"] : string.Empty;
+                objMoviesInfo.Image4 = oReader["txtImage4"] != DBNull.Value ? (string)oReader["txtImage4"] : string.Empty;
+                objMoviesInfo.Details = oReader["nvarDetails"] != DBNull.Value ? (string)oReader["nvarDetails"] : string.Empty;
+                objMoviesInfo.DownloadLink = oReader["txtDownloadLink"] != DBNull.Value ? (string)oReader["txtDownloadLink"] : string.Empty;
+                objMoviesInfo.TrailerLink = oReader["txtTrailerEmbedLink"] != DBNull.Value ? (string)oReader["txtTrailerEmbedLink"] : string.Empty;
+                objMoviesInfo.DownladCounter = oReader["intDownloadCounter"] != DBNull.Value ? (int)oReader["intDownloadCounter"] : 0;
+                objMoviesInfo.ViewsCounter = oReader["intViewsCounter"] != DBNull.Value ? (int)oReader["intViewsCounter"] : 0;
             }
 
             return objMoviesInfo;
@@ -181,7 +181,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         
         }
@@ -205,7 +205,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
 
         }
@@ -231,7 +231,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
 
@@ -251,7 +251,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
         }
 
@@ -271,7 +271,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                objCmd.Connection.Close();
+                objCmd.Connection?.Close();
             }
 
         }

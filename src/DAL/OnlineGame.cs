@@ -30,7 +30,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
             }
         }
 
@@ -60,7 +60,7 @@ namespace FreePlaySystem.DAL
 
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
             }
 
         }
@@ -77,13 +77,13 @@ namespace FreePlaySystem.DAL
                 comm.CommandText = "spDeleteSelectedOnlineGame";
                 comm.Parameters.Clear();
 
-                comm.Parameters.Add(dbConn.CreateStringParameter("@varOnlineGameIDs", intOnlineGameID, 255));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varOnlineGameIDs", intOnlineGameID, -1));
 
                 comm.ExecuteNonQuery();
             }
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
             }
         }
 
@@ -109,7 +109,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
 
             }
         }
@@ -122,15 +122,15 @@ namespace FreePlaySystem.DAL
             {
                 oReader.Read();
 
-                oInfo.OnlineGameID = (oReader["pkGameID"] != null) ? (int)oReader["pkGameID"] : 0;
-                oInfo.OnlineGameTitle = (oReader["varTitle"] != null) ? (string)oReader["varTitle"] : string.Empty;
-                oInfo.OnlineGameMetaTitle = (oReader["varMetaTitle"] != null) ? (string)oReader["varMetaTitle"] : string.Empty;
-                oInfo.OnlineGameMetaDescription = (oReader["varMetaDescription"] != null) ? (string)oReader["varMetaDescription"] : string.Empty;
-                oInfo.OnlineGameDescription = (oReader["varDescription"] != null) ? (string)oReader["varDescription"] : string.Empty;
-                oInfo.OnlineGameCode = (oReader["nvarCode"] != null) ? (string)oReader["nvarCode"] : string.Empty;
-                oInfo.OnlineGameJsLibarary = (oReader["nvarJSLibrary"] != null) ? (string)oReader["nvarJSLibrary"] : string.Empty;
-                oInfo.OnlineGamePosterImage = (oReader["txtPosterImage"] != null) ? (string)oReader["txtPosterImage"] : string.Empty;
-                oInfo.OnlineGameViewsCounter = (oReader["intViewsCounter"] != null) ? (int)oReader["intViewsCounter"] : 0;
+                oInfo.OnlineGameID = (oReader["pkGameID"] != DBNull.Value) ? (int)oReader["pkGameID"] : 0;
+                oInfo.OnlineGameTitle = (oReader["varTitle"] != DBNull.Value) ? (string)oReader["varTitle"] : string.Empty;
+                oInfo.OnlineGameMetaTitle = (oReader["varMetaTitle"] != DBNull.Value) ? (string)oReader["varMetaTitle"] : string.Empty;
+                oInfo.OnlineGameMetaDescription = (oReader["varMetaDescription"] != DBNull.Value) ? (string)oReader["varMetaDescription"] : string.Empty;
+                oInfo.OnlineGameDescription = (oReader["varDescription"] != DBNull.Value) ? (string)oReader["varDescription"] : string.Empty;
+                oInfo.OnlineGameCode = (oReader["nvarCode"] != DBNull.Value) ? (string)oReader["nvarCode"] : string.Empty;
+                oInfo.OnlineGameJsLibarary = (oReader["nvarJSLibrary"] != DBNull.Value) ? (string)oReader["nvarJSLibrary"] : string.Empty;
+                oInfo.OnlineGamePosterImage = (oReader["txtPosterImage"] != DBNull.Value) ? (string)oReader["txtPosterImage"] : string.Empty;
+                oInfo.OnlineGameViewsCounter = (oReader["intViewsCounter"] != DBNull.Value) ? (int)oReader["intViewsCounter"] : 0;
             }
 
             return oInfo;
@@ -163,7 +163,7 @@ namespace FreePlaySystem.DAL
 
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
             }
 
         }
@@ -190,7 +190,7 @@ namespace FreePlaySystem.DAL
 
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
             }
 
         }
@@ -209,7 +209,7 @@ namespace FreePlaySystem.DAL
                 comm.Parameters.Clear();
 
                 SqlDataAdapter adaptor = new SqlDataAdapter(comm);
-                if (strSearchCriteria != string.Empty || strSearchCriteria != null)
+                if (strSearchCriteria != string.Empty && strSearchCriteria != null)
                 {
                     comm.Parameters.Add(dbConn.CreateStringParameter("@varSearchCriteria", strSearchCriteria, 150));
                 }
@@ -221,7 +221,7 @@ namespace FreePlaySystem.DAL
 
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
             }
 
         }
@@ -246,7 +246,7 @@ namespace FreePlaySystem.DAL
 
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
             }
 
         }

@@ -33,7 +33,7 @@ namespace FreePlaySystem.DAL
 
             finally
             {
-                comm.Connection.Close();
+                comm.Connection?.Close();
             }
 
         }

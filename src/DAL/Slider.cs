@@ -97,7 +97,10 @@ namespace FreePlaySystem.DAL
 
             finally
             {
-                comm.Connection.Close();
+                if (comm.Connection != null)
+                {
+                    comm.Connection.Close();
+                }
             }
 
         }
@@ -124,7 +127,10 @@ namespace FreePlaySystem.DAL
 
             finally
             {
-                comm.Connection.Close();
+                if (comm.Connection != null)
+                {
+                    comm.Connection.Close();
+                }
             }
 
         }
@@ -153,7 +159,10 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                comm.Connection.Close();
+                if (comm.Connection != null)
+                {
+                    comm.Connection.Close();
+                }
 
             }
         }
@@ -166,9 +175,9 @@ namespace FreePlaySystem.DAL
             {
                 oReader.Read();
 
-                oInfo.UpComingID = (oReader["pkID"] != null) ? (int)oReader["pkID"] : 0;
-                oInfo.CategoryName = (oReader["varName"] != null) ? (string)oReader["varName"] : string.Empty;
-                oInfo.ImagePath = (oReader["txtImage"] != null) ? (string)oReader["txtImage"] : string.Empty;
+                oInfo.UpComingID = (oReader["pkID"] != DBNull.Value) ? (int)oReader["pkID"] : 0;
+                oInfo.CategoryName = (oReader["varName"] != DBNull.Value) ? (string)oReader["varName"] : string.Empty;
+                oInfo.ImagePath = (oReader["txtImage"] != DBNull.Value) ? (string)oReader["txtImage"] : string.Empty;
                 
             }
 
@@ -187,13 +196,16 @@ namespace FreePlaySystem.DAL
                 comm.CommandText = "spDeleteSelectedSliderMain";
                 comm.Parameters.Clear();
 
-                comm.Parameters.Add(dbConn.CreateStringParameter("@varIDs", strSelectedIDs, 255));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varIDs", strSelectedIDs, -1));
 
                 comm.ExecuteNonQuery();
             }
             finally
             {
-                comm.Connection.Close();
+                if (comm.Connection != null)
+                {
+                    comm.Connection.Close();
+                }
             }
         }
 

@@ -30,7 +30,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public DataSet GetAlbumList(string conn)
@@ -51,7 +51,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public int AddSongs(string strDBConn, SongsInfo objectToAdd)
@@ -84,7 +84,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public void DeleteSelectedSongs(string conn, string intSongsID)
@@ -98,12 +98,12 @@ namespace FreePlaySystem.DAL
                 cmdCommand.CommandText = "spDeleteSelectedSongs";
 
                 cmdCommand.Parameters.Clear();
-                cmdCommand.Parameters.Add(dbDataAccess.CreateStringParameter("@varSongIDs", intSongsID, 255));
+                cmdCommand.Parameters.Add(dbDataAccess.CreateStringParameter("@varSongIDs", intSongsID, -1));
                 cmdCommand.ExecuteNonQuery();
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public SongsInfo GetSongsData(string conn, int intSongsID)
@@ -124,7 +124,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         private SongsInfo buildSongsInfoRecord(SqlDataReader oReader)
@@ -133,22 +133,22 @@ namespace FreePlaySystem.DAL
             if (oReader.HasRows)
             {
                 oReader.Read();
-                info.SongsID = oReader["pkSongID"] != null ? (int)oReader["pkSongID"] : 0;
-                info.SongsCategory = oReader["varSongCategory"] != null ? (string)oReader["varSongCategory"] : string.Empty;
-                info.SongsTittle = oReader["varSongTitle"] != null ? (string)oReader["varSongTitle"] : string.Empty;
-                info.SongsMetaTittle = oReader["varSongMetaTitle"] != null ? (string)oReader["varSongMetaTitle"] : string.Empty;
-                info.SongsMetaKeyWord = oReader["varMetaKeyWords"] != null ? (string)oReader["varMetaKeyWords"] : string.Empty;
-                info.SongsDescription = oReader["varMetaDescription"] != null ? (string)oReader["varMetaDescription"] : string.Empty;
-                info.SongsMusicDirector = oReader["varMusicDirector"] != null ? (string)oReader["varMusicDirector"] : string.Empty;
-                info.SongsLyricist = oReader["varMusicLyricist"] != null ? (string)oReader["varMusicLyricist"] : string.Empty;
-                info.SongsSinger = oReader["varSinger"] != null ? (string)oReader["varSinger"] : string.Empty;
-                info.SongsOnlinePlayLink320 = oReader["txtOnlinePlayLink320"] != null ? (string)oReader["txtOnlinePlayLink320"] : string.Empty;
-                info.SongsOnlinePlayLink120 = oReader["txtOnlinePlayLink120"] != null ? (string)oReader["txtOnlinePlayLink120"] : string.Empty;
+                info.SongsID = oReader["pkSongID"] != DBNull.Value ? (int)oReader["pkSongID"] : 0;
+                info.SongsCategory = oReader["varSongCategory"] != DBNull.Value ? (string)oReader["varSongCategory"] : string.Empty;
+                info.SongsTittle = oReader["varSongTitle"] != DBNull.Value ? (string)oReader["varSongTitle"] : string.Empty;
+                info.SongsMetaTittle = oReader["varSongMetaTitle"] != DBNull.Value ? (string)oReader["varSongMetaTitle"] : string.Empty;
+                info.SongsMetaKeyWord = oReader["varMetaKeyWords"] != DBNull.Value ? (string)oReader["varMetaKeyWords"] : string.Empty;
+                info.SongsDescription = oReader["varMetaDescription"] != DBNull.Value ? (string)oReader["varMetaDescription"] : string.Empty;
+                info.SongsMusicDirector = oReader["varMusicDirector"] != DBNull.Value ? (string)oReader["varMusicDirector"] : string.Empty;
+                info.SongsLyricist = oReader["varMusicLyricist"] != DBNull.Value ? (string)oReader["varMusicLyricist"] : string.Empty;
+                info.SongsSinger = oReader["varSinger"] != DBNull.Value ? (string)oReader["varSinger"] : string.Empty;
+                info.SongsOnlinePlayLink320 = oReader["txtOnlinePlayLink320"] != DBNull.Value ? (string)oReader["txtOnlinePlayLink320"] : string.Empty;
+                info.SongsOnlinePlayLink120 = oReader["txtOnlinePlayLink120"] != DBNull.Value ? (string)oReader["txtOnlinePlayLink120"] : string.Empty;
 
-                info.SongsOnlinePlayLink120 = oReader["txtOnlinePlayLink120"] != null ? (string)oReader["txtOnlinePlayLink120"] : string.Empty;
-                info.SongsPosterImage = oReader["txtSongPosterImage"] != null ? (string)oReader["txtSongPosterImage"] : string.Empty;
-                info.dteReleaseDate = oReader["dteSongReleaseDate"] != null ? oReader["dteSongReleaseDate"].ToString() : string.Empty;
-                info.AblumName = oReader["varAlbumName"] != null ? oReader["varAlbumName"].ToString() : string.Empty;
+                info.SongsOnlinePlayLink120 = oReader["txtOnlinePlayLink120"] != DBNull.Value ? (string)oReader["txtOnlinePlayLink120"] : string.Empty;
+                info.SongsPosterImage = oReader["txtSongPosterImage"] != DBNull.Value ? (string)oReader["txtSongPosterImage"] : string.Empty;
+                info.dteReleaseDate = oReader["dteSongReleaseDate"] != DBNull.Value ? oReader["dteSongReleaseDate"].ToString() : string.Empty;
+                info.AblumName = oReader["varAlbumName"] != DBNull.Value ? oReader["varAlbumName"].ToString() : string.Empty;
             }
             return info;
         }
@@ -182,7 +182,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
 
 
@@ -209,7 +209,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public DataSet GetAllSongsTypeSearch(string strDBConn, string strSongSearchCat, string strGetType, string strSearchCriteria)
@@ -235,7 +235,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public int AddSongPost(string strDBConn, SongPostInfo objectToAdd)
@@ -259,7 +259,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public int UpdateSongPost(string strDBConn, SongPostInfo objectToAdd)
@@ -282,7 +282,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public SongPostInfo GetSongPostData(string conn, int intSongsID)
@@ -303,7 +303,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         private SongPostInfo buildSongPostInfoRecord(SqlDataReader oReader)
@@ -312,12 +312,12 @@ namespace FreePlaySystem.DAL
             if (oReader.HasRows)
             {
                 oReader.Read();
-                info.SongID = oReader["pkSID"] != null ? (int)oReader["pkSID"] : 0;
-                info.fkID = oReader["fkAID"] != null ? (int)oReader["fkAID"] : 0;
-                info.SongName = oReader["varSongName"] != null ? (string)oReader["varSongName"] : string.Empty;            
-                info.SongsOnlinePlayLink320 = oReader["txtOnlinePlayLink320"] != null ? (string)oReader["txtOnlinePlayLink320"] : string.Empty;
-                info.SongsOnlinePlayLink120 = oReader["txtOnlinePlayLink120"] != null ? (string)oReader["txtOnlinePlayLink120"] : string.Empty;             
-                info.AblumName = oReader["varAlbumName"] != null ? oReader["varAlbumName"].ToString() : string.Empty;
+                info.SongID = oReader["pkSID"] != DBNull.Value ? (int)oReader["pkSID"] : 0;
+                info.fkID = oReader["fkAID"] != DBNull.Value ? (int)oReader["fkAID"] : 0;
+                info.SongName = oReader["varSongName"] != DBNull.Value ? (string)oReader["varSongName"] : string.Empty;            
+                info.SongsOnlinePlayLink320 = oReader["txtOnlinePlayLink320"] != DBNull.Value ? (string)oReader["txtOnlinePlayLink320"] : string.Empty;
+                info.SongsOnlinePlayLink120 = oReader["txtOnlinePlayLink120"] != DBNull.Value ? (string)oReader["txtOnlinePlayLink120"] : string.Empty;             
+                info.AblumName = oReader["varAlbumName"] != DBNull.Value ? oReader["varAlbumName"].ToString() : string.Empty;
             }
             return info;
         }
@@ -340,7 +340,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         # endregion

@@ -31,7 +31,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public int AddUpComing(string strDBConn, UpcomingInfo oInfo)
@@ -53,7 +53,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
 
@@ -76,7 +76,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public UpcomingInfo GetUpComingData(string strDBConn, int upComingID)
@@ -99,7 +99,7 @@ namespace FreePlaySystem.DAL
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         private UpcomingInfo BuildInfoRecord(SqlDataReader oReader)
@@ -108,10 +108,10 @@ namespace FreePlaySystem.DAL
             if (oReader.HasRows)
             {
                 oReader.Read();
-                info.UpComingID = oReader["pkUpComingID"] != null ? (int)oReader["pkUpComingID"] : 0;
-                info.CategoryName = oReader["varName"] != null ? (string)oReader["varName"] : string.Empty;
-                info.ReleaseDate = oReader["dteReleaseDate"] != null ? oReader["dteReleaseDate"].ToString() : string.Empty;
-                info.ImagePath = oReader["txtImage"] != null ? (string)oReader["txtImage"] : string.Empty;
+                info.UpComingID = oReader["pkUpComingID"] != DBNull.Value ? (int)oReader["pkUpComingID"] : 0;
+                info.CategoryName = oReader["varName"] != DBNull.Value ? (string)oReader["varName"] : string.Empty;
+                info.ReleaseDate = oReader["dteReleaseDate"] != DBNull.Value ? oReader["dteReleaseDate"].ToString() : string.Empty;
+                info.ImagePath = oReader["txtImage"] != DBNull.Value ? (string)oReader["txtImage"] : string.Empty;
             }
             return info;
         }
@@ -126,12 +126,12 @@ namespace FreePlaySystem.DAL
                 cmdCommand.CommandText = "spDeleteSelectedUpComings";
 
                 cmdCommand.Parameters.Clear();
-                cmdCommand.Parameters.Add(dbDataAccess.CreateStringParameter("@varUpComingIDs", strSelectedIDs, 255));
+                cmdCommand.Parameters.Add(dbDataAccess.CreateStringParameter("@varUpComingIDs", strSelectedIDs, -1));
                 cmdCommand.ExecuteNonQuery();
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         public string GetUpComingImages(string strDBConn, string strType)
@@ -152,13 +152,13 @@ namespace FreePlaySystem.DAL
                 if (myReader.HasRows)
                 {
                     myReader.Read();
-                    Img = myReader["txtImage"] != null ? (string)myReader["txtImage"] : string.Empty;
+                    Img = myReader["txtImage"] != DBNull.Value ? (string)myReader["txtImage"] : string.Empty;
                 }
                 return Img;
             }
             finally
             {
-                cmdCommand.Connection.Close();
+                cmdCommand.Connection?.Close();
             }
         }
         # endregion

@@ -25,7 +25,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -50,7 +50,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -76,7 +76,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -104,7 +104,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -133,7 +133,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -155,7 +155,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -176,7 +176,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -199,7 +199,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -210,17 +210,17 @@ namespace FreePlaySystem.DAL
 			{
 				// The next line is very important.  It causes SQL Server to send the first record to ADO.NET
 				oReader.Read();
-				aInfo.EpisodeID = ((oReader["pkEpisodeID"] != null) ? ((int)oReader["pkEpisodeID"]) : 0);
-				aInfo.fkCartoonID = ((oReader["fkCartoonID"] != null) ? ((int)oReader["fkCartoonID"]) : 0);
-				aInfo.EpisodeTitle = ((oReader["varEpisodeTitle"] != null) ? (string)oReader["varEpisodeTitle"] : string.Empty);
-				aInfo.EpisodeNumber = ((oReader["varEpisodeNumber"] != null) ? (string)oReader["varEpisodeNumber"] : string.Empty);
-				aInfo.MetaTitle = ((oReader["varEpisodeMetaTitle"] != null) ? (string)oReader["varEpisodeMetaTitle"] : string.Empty);
-				aInfo.MetaDescription = ((oReader["varEpisodeMetaDescription"] != null) ? (string)oReader["varEpisodeMetaDescription"] : string.Empty);
-				aInfo.MetaKeyWord = ((oReader["varEpisodeMetaKeyWord"] != null) ? (string)oReader["varEpisodeMetaKeyWord"] : string.Empty);
-				aInfo.dteEpisodeDate = ((oReader["dteEpisodeDate"] != null) ? oReader["dteEpisodeDate"].ToString() : string.Empty);
-				aInfo.EpisodeLink = ((oReader["txtEpisodeLink"] != null) ? (string)oReader["txtEpisodeLink"] : string.Empty);
-				aInfo.Details = ((oReader["nvarDetails"] != null) ? (string)oReader["nvarDetails"] : string.Empty);
-				aInfo.CartoonName = ((oReader["varCartoonName"] != null) ? (string)oReader["varCartoonName"] : string.Empty);
+				aInfo.EpisodeID = ((oReader["pkEpisodeID"] != DBNull.Value) ? ((int)oReader["pkEpisodeID"]) : 0);
+				aInfo.fkCartoonID = ((oReader["fkCartoonID"] != DBNull.Value) ? ((int)oReader["fkCartoonID"]) : 0);
+				aInfo.EpisodeTitle = ((oReader["varEpisodeTitle"] != DBNull.Value) ? (string)oReader["varEpisodeTitle"] : string.Empty);
+				aInfo.EpisodeNumber = ((oReader["varEpisodeNumber"] != DBNull.Value) ? (string)oReader["varEpisodeNumber"] : string.Empty);
+				aInfo.MetaTitle = ((oReader["varEpisodeMetaTitle"] != DBNull.Value) ? (string)oReader["varEpisodeMetaTitle"] : string.Empty);
+				aInfo.MetaDescription = ((oReader["varEpisodeMetaDescription"] != DBNull.Value) ? (string)oReader["varEpisodeMetaDescription"] : string.Empty);
+				aInfo.MetaKeyWord = ((oReader["varEpisodeMetaKeyWord"] != DBNull.Value) ? (string)oReader["varEpisodeMetaKeyWord"] : string.Empty);
+				aInfo.dteEpisodeDate = ((oReader["dteEpisodeDate"] != DBNull.Value) ? oReader["dteEpisodeDate"].ToString() : string.Empty);
+				aInfo.EpisodeLink = ((oReader["txtEpisodeLink"] != DBNull.Value) ? (string)oReader["txtEpisodeLink"] : string.Empty);
+				aInfo.Details = ((oReader["nvarDetails"] != DBNull.Value) ? (string)oReader["nvarDetails"] : string.Empty);
+				aInfo.CartoonName = ((oReader["varCartoonName"] != DBNull.Value) ? (string)oReader["varCartoonName"] : string.Empty);
 			}
 			return aInfo;
 		}
@@ -242,7 +242,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -262,7 +262,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -273,13 +273,13 @@ namespace FreePlaySystem.DAL
 			{
 				// The next line is very important.  It causes SQL Server to send the first record to ADO.NET
 				oReader.Read();
-				aInfo.CartoonID = ((oReader["pkCartoonID"] != null) ? ((int)oReader["pkCartoonID"]) : 0);
-				aInfo.CartoonName = ((oReader["varCartoonName"] != null) ? (string)oReader["varCartoonName"] : string.Empty);
-				aInfo.MetaTitle = ((oReader["varMetaTitle"] != null) ? (string)oReader["varMetaTitle"] : string.Empty);
-				aInfo.MetaDescription = ((oReader["varMetaDescription"] != null) ? (string)oReader["varMetaDescription"] : string.Empty);
-				aInfo.MetaKeyWord = ((oReader["varMetaKeyWord"] != null) ? (string)oReader["varMetaKeyWord"] : string.Empty);
-				aInfo.PosterImage = ((oReader["txtPosterImage"] != null) ? (string)oReader["txtPosterImage"] : string.Empty);
-				aInfo.Description = ((oReader["nvarDescription"] != null) ? (string)oReader["nvarDescription"] : string.Empty);
+				aInfo.CartoonID = ((oReader["pkCartoonID"] != DBNull.Value) ? ((int)oReader["pkCartoonID"]) : 0);
+				aInfo.CartoonName = ((oReader["varCartoonName"] != DBNull.Value) ? (string)oReader["varCartoonName"] : string.Empty);
+				aInfo.MetaTitle = ((oReader["varMetaTitle"] != DBNull.Value) ? (string)oReader["varMetaTitle"] : string.Empty);
+				aInfo.MetaDescription = ((oReader["varMetaDescription"] != DBNull.Value) ? (string)oReader["varMetaDescription"] : string.Empty);
+				aInfo.MetaKeyWord = ((oReader["varMetaKeyWord"] != DBNull.Value) ? (string)oReader["varMetaKeyWord"] : string.Empty);
+				aInfo.PosterImage = ((oReader["txtPosterImage"] != DBNull.Value) ? (string)oReader["txtPosterImage"] : string.Empty);
+				aInfo.Description = ((oReader["nvarDescription"] != DBNull.Value) ? (string)oReader["nvarDescription"] : string.Empty);
 			}
 			return aInfo;
 		}
@@ -294,13 +294,13 @@ namespace FreePlaySystem.DAL
 				myCommand.CommandType = CommandType.StoredProcedure;
 				myCommand.CommandText = "spDeleteSelectedCartoonEpisodes";
 				myCommand.Parameters.Clear();
-				myCommand.Parameters.Add(myGateway.CreateStringParameter("@varEpisodeIDs", strSelectedIDs, 255));
+				myCommand.Parameters.Add(myGateway.CreateStringParameter("@varEpisodeIDs", strSelectedIDs, -1));
 				myCommand.ExecuteNonQuery();
 			}
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -324,7 +324,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 
@@ -348,7 +348,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 	}

@@ -24,7 +24,7 @@ namespace FreePlaySystem.DAL
 			finally
 			{
 				// Close connection with database.
-				myCommand.Connection.Close();
+				myCommand.Connection?.Close();
 			}
 		}
 	}
