@@ -126,12 +126,10 @@ namespace FreePlaySystem
             return oDAL.GetSongsData(conn, intSongsID);
         }
 
-        public void DeleteSelectedSongs(string conn, string intSongsID)
+        public void DeleteSelectedSongs(string conn, string strSongIDs)
         {
             Songs oDAL = new Songs();
-            // intSongsID is a string here; it holds the selection as one value and is passed on as
-            // is.
-            oDAL.DeleteSelectedSongs(conn, intSongsID);
+            oDAL.DeleteSelectedSongs(conn, strSongIDs);
         }
 
         public DataSet GetAllSongsType(string strDBConn, string strSongsCat, string strGetType)
@@ -200,12 +198,10 @@ namespace FreePlaySystem
             return oDAL.GetOnlineGameData(conn, intOnlineGameID);
         }
 
-        public void DeleteSelectedOnlineGame(string conn, string intOnlineGameID)
+        public void DeleteSelectedOnlineGame(string conn, string strOnlineGameIDs)
         {
             OnlineGame oDAL = new OnlineGame();
-            // The string parameter named intOnlineGameID is passed on unchanged, like the other
-            // multi-delete calls.
-            oDAL.DeleteSelectedOnlineGame(conn, intOnlineGameID);
+            oDAL.DeleteSelectedOnlineGame(conn, strOnlineGameIDs);
         }
 
 
@@ -449,18 +445,16 @@ namespace FreePlaySystem
             return oDAL.GetCartoonList(strDBConn);
         }
 
-        public CartoonInfo GetCartoonData(string strDBConn, int oInfo)
+        public CartoonInfo GetCartoonData(string strDBConn, int intCartoonID)
         {
             Cartoon oDAL = new Cartoon();
-            // The int parameter named oInfo is passed on as the lookup value; no record object is
-            // involved on the way in.
-            return oDAL.GetCartoonData(strDBConn, oInfo);
+            return oDAL.GetCartoonData(strDBConn, intCartoonID);
         }
 
-        public CartoonEpisodeInfo GetCartoonEpisodeData(string strDBConn, int oInfo)
+        public CartoonEpisodeInfo GetCartoonEpisodeData(string strDBConn, int intEpisodeID)
         {
             Cartoon oDAL = new Cartoon();
-            return oDAL.GetCartoonEpisodeData(strDBConn, oInfo);
+            return oDAL.GetCartoonEpisodeData(strDBConn, intEpisodeID);
         }
 
         public void DeleteSelectedCartoonEpisodes(string strDBConn, string strSelectedIDs)

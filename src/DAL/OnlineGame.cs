@@ -65,7 +65,7 @@ namespace FreePlaySystem.DAL
 
         }
 
-        internal void DeleteSelectedOnlineGame(string conn, string intOnlineGameID)
+        internal void DeleteSelectedOnlineGame(string conn, string strOnlineGameIDs)
         {
             SqlCommand comm = new SqlCommand();
             DatabaseGateway dbConn = new DatabaseGateway(conn);
@@ -77,7 +77,7 @@ namespace FreePlaySystem.DAL
                 comm.CommandText = "spDeleteSelectedOnlineGame";
                 comm.Parameters.Clear();
 
-                comm.Parameters.Add(dbConn.CreateStringParameter("@varOnlineGameIDs", intOnlineGameID, -1));
+                comm.Parameters.Add(dbConn.CreateStringParameter("@varOnlineGameIDs", strOnlineGameIDs, -1));
 
                 comm.ExecuteNonQuery();
             }

@@ -87,7 +87,7 @@ namespace FreePlaySystem.DAL
                 cmdCommand.Connection?.Close();
             }
         }
-        public void DeleteSelectedSongs(string conn, string intSongsID)
+        public void DeleteSelectedSongs(string conn, string strSongIDs)
         {
             SqlCommand cmdCommand = new SqlCommand();
             DatabaseGateway dbDataAccess = new DatabaseGateway(conn);
@@ -98,7 +98,7 @@ namespace FreePlaySystem.DAL
                 cmdCommand.CommandText = "spDeleteSelectedSongs";
 
                 cmdCommand.Parameters.Clear();
-                cmdCommand.Parameters.Add(dbDataAccess.CreateStringParameter("@varSongIDs", intSongsID, -1));
+                cmdCommand.Parameters.Add(dbDataAccess.CreateStringParameter("@varSongIDs", strSongIDs, -1));
                 cmdCommand.ExecuteNonQuery();
             }
             finally

@@ -159,7 +159,7 @@ namespace FreePlaySystem.DAL
 			}
 		}
 
-		public CartoonEpisodeInfo GetCartoonEpisodeData(string strDBConn, int oInfo)
+		public CartoonEpisodeInfo GetCartoonEpisodeData(string strDBConn, int intEpisodeID)
 		{
 			SqlCommand myCommand = new SqlCommand();
 			DatabaseGateway myGateway = new DatabaseGateway(strDBConn);
@@ -169,7 +169,7 @@ namespace FreePlaySystem.DAL
 				myCommand.CommandType = CommandType.StoredProcedure;
 				myCommand.CommandText = "spGetCartoonEpisodeData";
 				myCommand.Parameters.Clear();
-				myCommand.Parameters.Add(myGateway.CreateIntegerParameter("@pkEpisodeID", oInfo));
+				myCommand.Parameters.Add(myGateway.CreateIntegerParameter("@pkEpisodeID", intEpisodeID));
 				SqlDataReader oReader = myCommand.ExecuteReader();
 				return buildCartoonEpisodeInfoRecord(oReader);
 			}
@@ -225,7 +225,7 @@ namespace FreePlaySystem.DAL
 			return aInfo;
 		}
 
-		public CartoonInfo GetCartoonData(string strDBConn, int oInfo)
+		public CartoonInfo GetCartoonData(string strDBConn, int intCartoonID)
 		{
 			SqlCommand myCommand = new SqlCommand();
 			DatabaseGateway myGateway = new DatabaseGateway(strDBConn);
@@ -235,7 +235,7 @@ namespace FreePlaySystem.DAL
 				myCommand.CommandType = CommandType.StoredProcedure;
 				myCommand.CommandText = "spGetCartoonData";
 				myCommand.Parameters.Clear();
-				myCommand.Parameters.Add(myGateway.CreateIntegerParameter("@pkCartoonID", oInfo));
+				myCommand.Parameters.Add(myGateway.CreateIntegerParameter("@pkCartoonID", intCartoonID));
 				SqlDataReader oReader = myCommand.ExecuteReader();
 				return buildCartoonInfoRecord(oReader);
 			}
