@@ -54,7 +54,7 @@ namespace FreePlaySystem.DAL
                 objMyCommand.Parameters.Clear();
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateStringParameter("@varChannelName",objToAdd.ChannelName,50));
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateTextParameter("@txtChannelLogo",objToAdd.ChannelLogo));
-                return Convert.ToInt32(objMyCommand.ExecuteScalar()); //Step 3
+                return Convert.ToInt32(objMyCommand.ExecuteScalar());
             }
             finally {
                 // Close open connection
@@ -182,7 +182,7 @@ namespace FreePlaySystem.DAL
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateTextParameter("@txtDramaImage",objectToAdd.DramaImage));
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateDateParameter("@dteReleaseDate",objectToAdd.dteReleaseDate));
 
-                return objMyCommand.ExecuteNonQuery(); //Step 3
+                return objMyCommand.ExecuteNonQuery();
             }
             finally {
                 // Close open connection
@@ -212,7 +212,7 @@ namespace FreePlaySystem.DAL
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateTextParameter("@txtDramaImage",objectToAdd.DramaImage));
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateDateParameter("@dteReleaseDate",objectToAdd.dteReleaseDate));
 
-                return Convert.ToInt32(objMyCommand.ExecuteScalar()); //Step 3
+                return Convert.ToInt32(objMyCommand.ExecuteScalar());
             }
             finally {
                 // Close open connection
@@ -269,7 +269,7 @@ namespace FreePlaySystem.DAL
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateNvarCharParameter("@varEpisodeMetaTitle",objectToAdd.EpisodeMetaTitle));
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateDateParameter("@dteEpisodeDate",objectToAdd.dteEpisodeDate));
 
-                return objMyCommand.ExecuteNonQuery(); //Step 3
+                return objMyCommand.ExecuteNonQuery();
             }
             finally {
                 // Close open connection
@@ -297,7 +297,7 @@ namespace FreePlaySystem.DAL
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateNvarCharParameter("@varEpisodeMetaTitle",objectToAdd.EpisodeMetaTitle));
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateDateParameter("@dteEpisodeDate",objectToAdd.dteEpisodeDate));
 
-                return Convert.ToInt32(objMyCommand.ExecuteScalar()); //Step 3
+                return Convert.ToInt32(objMyCommand.ExecuteScalar());
             }
             finally {
                 // Close open connection
