@@ -134,11 +134,7 @@ namespace FreePlaySystem.DAL
                 // Call stored procedure 
                 SqlDataReader reader = objMyCommand.ExecuteReader();
 
-                DramaChannelInfo oInfo = new DramaChannelInfo();
-
-                oInfo = buildDramaChannelInfoRecord(reader);
-
-                return oInfo;
+                return buildDramaChannelInfoRecord(reader);
             } 			
             finally 			
             { 			
@@ -319,11 +315,7 @@ namespace FreePlaySystem.DAL
                 objMyCommand.Parameters.Clear();
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateIntegerParameter("@pkDramaID", dramaID)); 
                 SqlDataReader reader = objMyCommand.ExecuteReader();
-                DramaInfo oInfo = new DramaInfo();
-
-                oInfo = buildDramaInfoRecord(reader);
-
-                return oInfo;
+                return buildDramaInfoRecord(reader);
             }			
             finally 			
             { 			
@@ -368,9 +360,7 @@ namespace FreePlaySystem.DAL
                 objMyCommand.Parameters.Clear();
                 objMyCommand.Parameters.Add(dbDatabaseGateway.CreateIntegerParameter("@pkDramaEpisodeID", episodeID)); 
                 SqlDataReader reader = objMyCommand.ExecuteReader();
-                DramaEpisodeInfo oInfo = new DramaEpisodeInfo();
-                oInfo = buildDramaEpisodeInfoRecord(reader);
-                return oInfo;
+                return buildDramaEpisodeInfoRecord(reader);
             }			
             finally 			
             { 			

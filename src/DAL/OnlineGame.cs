@@ -54,8 +54,7 @@ namespace FreePlaySystem.DAL
                 comm.Parameters.Add(dbConn.CreateStringParameter("@nvarJSLibrary", objectToAdd.OnlineGameJsLibarary, 1000));
                 comm.Parameters.Add(dbConn.CreateTextParameter("@txtPosterImage", objectToAdd.OnlineGamePosterImage));
 
-                int intReturnValue = Convert.ToInt32(comm.ExecuteScalar());
-                return intReturnValue;
+                return Convert.ToInt32(comm.ExecuteScalar());
             }
 
             finally
@@ -102,9 +101,7 @@ namespace FreePlaySystem.DAL
 
                 SqlDataReader dr = comm.ExecuteReader();
 
-                OnlineGameInfo oInfo = this.buildGameOnlineInfoRecord(dr);
-
-                return oInfo;
+                return this.buildGameOnlineInfoRecord(dr);
 
             }
             finally
@@ -157,8 +154,7 @@ namespace FreePlaySystem.DAL
                 comm.Parameters.Add(dbConn.CreateNvarCharParameter("@nvarJSLibrary", objectToAdd.OnlineGameJsLibarary));
                 comm.Parameters.Add(dbConn.CreateTextParameter("@txtPosterImage", objectToAdd.OnlineGamePosterImage));
 
-                int intReturnValue = Convert.ToInt32(comm.ExecuteNonQuery());
-                return intReturnValue;
+                return comm.ExecuteNonQuery();
             }
 
             finally
@@ -240,8 +236,7 @@ namespace FreePlaySystem.DAL
 
                 comm.Parameters.Add(dbConn.CreateIntegerParameter("@pkGameID", intGameID));
 
-                int intReturnValue = Convert.ToInt32(comm.ExecuteScalar());
-                return intReturnValue;
+                return Convert.ToInt32(comm.ExecuteScalar());
             }
 
             finally

@@ -27,8 +27,7 @@ namespace FreePlaySystem.DAL
                 comm.Parameters.Add(dbConn.CreateStringParameter("@varTypeDetails", oInfo.Other, 50));
                 comm.Parameters.Add(dbConn.CreateStringParameter("@varTitle", oInfo.Title, 50));
 
-                int intReturnValue = Convert.ToInt32(comm.ExecuteScalar());
-                return intReturnValue;
+                return Convert.ToInt32(comm.ExecuteScalar());
             }
 
             finally

@@ -91,8 +91,7 @@ namespace FreePlaySystem.DAL
                 comm.Parameters.Add(dbConn.CreateStringParameter("@varName", oInfo.CategoryName, 50));
                 comm.Parameters.Add(dbConn.CreateTextParameter("@txtImage", oInfo.ImagePath));
 
-                int intReturnValue = Convert.ToInt32(comm.ExecuteScalar());
-                return intReturnValue;
+                return Convert.ToInt32(comm.ExecuteScalar());
             }
 
             finally
@@ -139,7 +138,6 @@ namespace FreePlaySystem.DAL
         {
             SqlCommand comm = new SqlCommand();
             DatabaseGateway dbConn = new DatabaseGateway(strDBConn);
-            DataSet record = new DataSet();
 
             try
             {
@@ -152,9 +150,7 @@ namespace FreePlaySystem.DAL
 
                 SqlDataReader dr = comm.ExecuteReader();
 
-                UpcomingInfo oInfo = this.BuildInfoRecord(dr);
-
-                return oInfo;
+                return this.BuildInfoRecord(dr);
 
             }
             finally

@@ -144,8 +144,6 @@ namespace FreePlaySystem.DAL
                 info.SongsSinger = oReader["varSinger"] != DBNull.Value ? (string)oReader["varSinger"] : string.Empty;
                 info.SongsOnlinePlayLink320 = oReader["txtOnlinePlayLink320"] != DBNull.Value ? (string)oReader["txtOnlinePlayLink320"] : string.Empty;
                 info.SongsOnlinePlayLink120 = oReader["txtOnlinePlayLink120"] != DBNull.Value ? (string)oReader["txtOnlinePlayLink120"] : string.Empty;
-
-                info.SongsOnlinePlayLink120 = oReader["txtOnlinePlayLink120"] != DBNull.Value ? (string)oReader["txtOnlinePlayLink120"] : string.Empty;
                 info.SongsPosterImage = oReader["txtSongPosterImage"] != DBNull.Value ? (string)oReader["txtSongPosterImage"] : string.Empty;
                 info.dteReleaseDate = oReader["dteSongReleaseDate"] != DBNull.Value ? oReader["dteSongReleaseDate"].ToString() : string.Empty;
                 info.AblumName = oReader["varAlbumName"] != DBNull.Value ? oReader["varAlbumName"].ToString() : string.Empty;

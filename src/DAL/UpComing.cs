@@ -83,7 +83,6 @@ namespace FreePlaySystem.DAL
         {
             SqlCommand cmdCommand = new SqlCommand();
             DatabaseGateway dbDataAccess = new DatabaseGateway(strDBConn);
-            DataSet ds = new DataSet();
 
             try
             {

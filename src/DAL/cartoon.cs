@@ -257,7 +257,7 @@ namespace FreePlaySystem.DAL
 				myCommand.CommandText = "spUpdateCartoonViewsCounter";
 				myCommand.Parameters.Clear();
 				myCommand.Parameters.Add(myGateway.CreateIntegerParameter("@pkCartoonID", intCartoonID));
-				Convert.ToInt32(myCommand.ExecuteScalar());
+				myCommand.ExecuteScalar();
 			}
 			finally
 			{
